@@ -104,8 +104,8 @@ namespace TeklaForm
             // how many parts share it.
             foreach (string name in checkPartDic.Keys)
             {
-                TeklaConvert convert = new TeklaConvert(true, true, true, textBox1.Text, FileFormat.Tekla2TubesT, 2);
-                bool exportSucceed = convert.GetFile(checkPartDic[name], name, fileDict.FileDict[name].Count, ext, out string failReason);
+                TeklaConvert convert = new TeklaConvert(true, true, true, textBox1.Text, FileFormat.Tekla2TubesT);
+                FileExtension exportSucceed = convert.GetFile(checkPartDic[name], name, fileDict.FileDict[name].Count, ext, out string failReason);
                 // A conversion failure reason is appended to any existing description with ';'.
                 // With no failure, the existing description is kept unchanged.
                 if (failReason != "")

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SelectForm;
-using LogManager;
 using System.Diagnostics;
 using System.Text;
 using System.Runtime.InteropServices;

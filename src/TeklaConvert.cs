@@ -661,7 +661,7 @@ namespace TeklaForm
 
 		private void ExportIFC(Part selPart, string SavePath)
 		{
-			ModelObjectSelector modelObjectSelector = new ModelObjectSelector();
+			Tekla.Structures.Model.UI.ModelObjectSelector modelObjectSelector = new Tekla.Structures.Model.UI.ModelObjectSelector();
 			modelObjectSelector.Select(new ArrayList
 			{
 				selPart
@@ -818,7 +818,7 @@ namespace TeklaForm
 
 		public TubePart ExportT2T(Part selPart, string fileName, int count, out string partInfo)
 		{
-			if (ExportFileFormat == FileFormat.FFZip)
+			if (ExportFileFormat == FileFormat.Tekla2TubesT)
 			{
 				return ExportXMLFile(selPart, fileName, count, out partInfo, ".t2t");
 			}
@@ -827,7 +827,7 @@ namespace TeklaForm
 
 		public TubePart ExportX2T(Part selPart, string fileName, int count, out string partInfo)
 		{
-			if (ExportFileFormat == FileFormat.FFZip)
+			if (ExportFileFormat == FileFormat.Tekla2TubesT)
 			{
 				return ExportXMLFile(selPart, fileName, count, out partInfo, ".x2t");
 			}

@@ -29,7 +29,7 @@ namespace TeklaForm
             partExcel.Type = (PartInfoType)cbFilter.SelectedIndex;
             // The table passed out is the live DataTable of this form's DataSet.
             partExcel.PartTable = EnabledDataTable();
-            if (cypxml.GetFormat() == CutType.TubesT)
+            if (cypxml.GetFormat() == FileFormat.Tekla2TubesT)
             {
                 // The chosen rule is stored separately for the TubesT format and for the other
                 // format, and saved at once.
@@ -355,7 +355,7 @@ namespace TeklaForm
         {
             // Setting SelectedIndex fires comboBoxFilter_SelectedIndexChanged, which clears and
             // binds the table. The saved rows are merged after that, so this order keeps them.
-            if ((Owner as frmBriteroWizard).GetFormat() == CutType.TubesT)
+            if ((Owner as frmBriteroWizard).GetFormat() == FileFormat.Tekla2TubesT)
             {
                 cbFilter.SelectedIndex = TubesTSettings.Default.PartFilterIndex;
 

@@ -4,7 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using Excel = Microsoft.Office.Interop.Excel;
 using Missing = System.Reflection.Missing;
-using Runtime = System.Runtime.InteropServices.Marshal;
+// Marshal.GetTypeFromCLSID hands on to Type.GetTypeFromCLSID; Mono implements only the latter.
+using Runtime = System.Type;
 using System.Data;
 using System.Runtime.InteropServices;
 

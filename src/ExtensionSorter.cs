@@ -723,6 +723,95 @@ namespace TeklaForm
             return newProfile;
         }
 
+        //Same check as the three-argument one; also walks the booleans, and their booleans, for bent pipes
+        //Other: a boolean's part is a bent pipe (polybeam that is not straight, or curved beam)
+        //bentOther: the axis of mainPart passes through the arc centre, along or across the arc's normal (special position)
+        //cylOther: the arc lies in any other position against the axis (general position)
+        //failOther: the bent pipe has no arc point, so its shape cannot be read as an arc
+        public FileExtension CheckBooleanParts(Part myPart, FileExtension oriExt, CheckedPartType partType, Part mainPart,
+            ref bool Other, ref bool bentOther, ref bool cylOther, ref bool failOther)
+        {
+            FileExtension newProfile = CheckBooleanParts(myPart, oriExt, partType);
+            CheckBentPipes(myPart, mainPart, ref Other, ref bentOther, ref cylOther, ref failOther);
+            return newProfile;
+        }
+
+        //Recursion of the bent-pipe walk; a cycle of booleans would not end, as in CheckBooleanParts
+        private void CheckBentPipes(Part myPart, Part mainPart, ref bool Other, ref bool bentOther, ref bool cylOther, ref bool failOther)
+        {
+            ModelObjectEnumerator BoolEnum = myPart.GetBooleans();
+            while (BoolEnum.MoveNext())
+            {
+                BooleanPart boolPart = BoolEnum.Current as BooleanPart;
+                if (boolPart == null || boolPart.OperativePart == null)
+                    continue;
+
+                Part OpPart = boolPart.OperativePart;
+                bool isBentPolyBeam = OpPart is PolyBeam && !IsPolyBeamStraight(OpPart as PolyBeam);
+                if (isBentPolyBeam || (OpPart is Beam && IsCurvedBeam(OpPart as Beam)))
+                {
+                    Other = true;
+                    Point center, normal;
+                    if (isBentPolyBeam && GetArc(OpPart as PolyBeam, out center, out normal))
+                    {
+                        if (IsSpecialPosition(mainPart, center, normal)) bentOther = true;
+                        else cylOther = true;
+                    }
+                    else
+                        failOther = true;
+                }
+
+                CheckBentPipes(OpPart, mainPart, ref Other, ref bentOther, ref cylOther, ref failOther);
+            }
+        }
+
+        //Circle through the first arc point and its two neighbours: centre and unit normal of its plane
+        //Returns false when there is no such arc point or the three points are in a line
+        private bool GetArc(PolyBeam myPolyBeam, out Point center, out Point normal)
+        {
+            center = normal = null;
+            ArrayList contourPts = myPolyBeam.Contour.ContourPoints;
+            for (int pIdx = 1; pIdx < contourPts.Count - 1; ++pIdx)
+            {
+                ContourPoint arcPt = (ContourPoint)contourPts[pIdx];
+                if (arcPt.Chamfer.Type != Chamfer.ChamferTypeEnum.CHAMFER_ARC_POINT)
+                    continue;
+
+                ContourPoint prevPt = (ContourPoint)contourPts[pIdx - 1];
+                ContourPoint nextPt = (ContourPoint)contourPts[pIdx + 1];
+                Point a = new Point(prevPt.X - nextPt.X, prevPt.Y - nextPt.Y, prevPt.Z - nextPt.Z);
+                Point b = new Point(arcPt.X - nextPt.X, arcPt.Y - nextPt.Y, arcPt.Z - nextPt.Z);
+                Point n = Geometry3DUtil.CrossMul(a, b);
+                double nMag = Geometry3DUtil.VectorMag(n);
+                if (nMag < 0.00005)
+                    return false;
+
+                //centre = next + ((|a|^2 b - |b|^2 a) x n) / (2 |n|^2)
+                double aa = Geometry3DUtil.DotMul(a, a), bb = Geometry3DUtil.DotMul(b, b);
+                Point c = Geometry3DUtil.CrossMul(new Point(aa * b.X - bb * a.X, aa * b.Y - bb * a.Y, aa * b.Z - bb * a.Z), n);
+                double div = 2 * nMag * nMag;
+                center = new Point(nextPt.X + c.X / div, nextPt.Y + c.Y / div, nextPt.Z + c.Z / div);
+                normal = new Point(n.X / nMag, n.Y / nMag, n.Z / nMag);
+                return true;
+            }
+            return false;
+        }
+
+        //Special position: the main part's axis (origin, X axis) passes through the centre and is parallel or perpendicular to the normal
+        private bool IsSpecialPosition(Part mainPart, Point center, Point normal)
+        {
+            const double tolerance = 0.0001;
+            CoordinateSystem mainCS = mainPart.GetCoordinateSystem();
+            double axisLen = Geometry3DUtil.VectorMag(mainCS.AxisX);
+            Point axis = new Point(mainCS.AxisX.X / axisLen, mainCS.AxisX.Y / axisLen, mainCS.AxisX.Z / axisLen);
+            Point toCenter = new Point(center.X - mainCS.Origin.X, center.Y - mainCS.Origin.Y, center.Z - mainCS.Origin.Z);
+
+            if (Geometry3DUtil.VectorMag(Geometry3DUtil.CrossMul(toCenter, axis)) > tolerance)
+                return false;
+            return Geometry3DUtil.VectorMag(Geometry3DUtil.CrossMul(axis, normal)) < tolerance ||
+                Math.Abs(Geometry3DUtil.DotMul(axis, normal)) < tolerance;
+        }
+
         //Check bolts to get valid extension
         private FileExtension CheckBolts(Part myPart, FileExtension oriExt, out string ErrorStr)
         {

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TeklaForm.Tests
+{
+    /// <summary>
+    /// Job 3: export the parts listed in the table, edited by paste in the table dialog.
+    /// </summary>
+    public class ExportTableTests
+    {
+        /// <summary>
+        /// Opens the table dialog with the edit button, chooses the rule, pastes the rows, confirms,
+        /// then exports with the table option; returns the output folder.
+        /// </summary>
+        private static string ExportTable(int rule, string pasted, bool assemblyNames, out string status, out List<string> messages)
+        {
+            Sample.Open();
+            string dir = Sample.NewFolder();
+            string text = null;
+            messages = Ui.RunAnswering(() =>
+            {
+                using (frmBriteroWizard form = new frmBriteroWizard())
+                {
+                    form.Show();
+                    Ui.Get<FullTabControl>(form, "fullTabControlFormat").SelectedTab = Ui.Get<TabPage>(form, "tabPageTubesT");
+                    Ui.Get<TextBox>(form, "txtPath").Text = dir;
+                    Ui.Get<RadioButton>(form, assemblyNames ? "rbAssembly" : "rbPart").Checked = true;
+                    Ui.Get<CheckBox>(form, "cbProfile").Checked = false;
+                    Ui.Get<RadioButton>(form, "rbPartsInTable").Checked = true;
+                    if (pasted != null)
+                    {
+                        Ui.Get<Button>(form, "btnEditTable").PerformClick();
+                    }
+                    Ui.Get<Button>(form, "btnExport").PerformClick();
+                    text = Ui.Get<Label>(form, "lblStatus").Text;
+                    form.Close();
+                }
+            }, dialog =>
+            {
+                if (dialog is frmPartTable)
+                {
+                    Ui.Get<ComboBox>(dialog, "cbFilter").SelectedIndex = rule;
+                    DataGridView grid = Ui.Get<DataGridView>(dialog, "dgvPartFilter");
+                    grid.CurrentCell = grid[0, 0];
+                    Clipboard.SetText(pasted);
+                    Ui.Click(dialog, "PasteToolStripMenuItem_Click");
+                    // Mono's DataGridView adds a DataRow whenever its new-row placeholder becomes
+                    // current (.NET adds none until a cell is edited), and keeps adding them while
+                    // bound; those blank rows are no part of what a user pastes, so they go here.
+                    grid.AllowUserToAddRows = false;
+                    System.Data.DataTable table = (System.Data.DataTable)grid.DataSource;
+                    foreach (System.Data.DataRow row in table.Select().Where(r => r.ItemArray.All(v => v is DBNull)))
+                    {
+                        table.Rows.Remove(row);
+                    }
+                    Ui.Get<Button>(dialog, "btnOK").PerformClick();
+                }
+            });
+            status = text;
+            return dir;
+        }
+
+        [Fact]
+        public void PartNumberRowsAreMergedCountedAndReported()
+        {
+            string status;
+            List<string> messages;
+            string dir = ExportTable(0, "P1\t2\r\nP1\t3\r\nP*\t1\r\nP99\t\r\nP3\tx\r\n", false, out status, out messages);
+            Assert.Empty(messages);
+
+            // The filter-table workbook keeps the rows as they were pasted.
+            List<string[]> filter = ExportSelectedTests.Workbook(dir, "*筛选表格-*.xlsx");
+            Assert.Equal(new[] { LocaleStrs.SPartNum, LocaleStrs.SCount }, filter[0]);
+            Assert.Equal(new[] { "P1", "P1", "P*", "P99", "P3" }, filter.Skip(1).Select(r => r[0]));
+
+            // The two P1 rows are merged and their counts added; the count goes into the part file.
+            Assert.Equal(new[] { "P1.t2t", "P3.ifc" }, ExportSelectedTests.Files(dir));
+            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(dir, "P1.t2t")))
+            {
+                Assert.Equal("5", ExportSelectedTests.PartFile(zip).Attribute("Count").Value);
+            }
+            Assert.Equal(string.Format(LocaleStrs.SExportNumberResultStatus, 2, 2) + "\r\n" +
+                LocaleStrs.SResultHaveIfcFiles + LocaleStrs.SPleaseReadResult, status);
+
+            // Result workbook: file name, part number, count, file type, description.
+            List<string[]> rows = ExportSelectedTests.Workbook(dir, "Tekla2023*.xlsx");
+            Assert.Equal(new[] { "P1", "P1", "5", "T2T" }, rows.Single(r => r[1] == "P1").Take(4));
+            Assert.Equal(new[] { "/", "P*", "1", "/", LocaleStrs.SInvalidCharInNumError }, rows.Single(r => r[1] == "P*"));
+            Assert.Equal(new[] { "/", "P99", "1", "/", LocaleStrs.SCannotFindPartError }, rows.Single(r => r[1] == "P99"));
+            Assert.Equal("IFC", rows.Single(r => r[1] == "P3")[3]);
+            Assert.StartsWith(LocaleStrs.SCountError + ";", rows.Single(r => r[1] == "P3")[4]);
+        }
+
+        [Theory]
+        [InlineData(1, "A9\t2\r\nA9\t\r\n", true, "A9++P9.t2t", "3")]
+        [InlineData(2, "A9\tP10\t1\r\nA1\tP10\t1\r\n", false, "P10-1.t2t", "1")]
+        public void AssemblyRulesFindTheirParts(int rule, string pasted, bool assemblyNames, string file, string count)
+        {
+            // Assembly rows find the assembly's main part and merge by assembly; rows with both
+            // numbers merge only when both match, and a part number in several rows is numbered.
+            string status;
+            List<string> messages;
+            string dir = ExportTable(rule, pasted, assemblyNames, out status, out messages);
+            Assert.Empty(messages);
+            Assert.Equal(new[] { file }, ExportSelectedTests.Files(dir));
+            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(dir, file)))
+            {
+                Assert.Equal(count, ExportSelectedTests.PartFile(zip).Attribute("Count").Value);
+            }
+        }
+
+        [Fact]
+        public void AnUneditedTableIsRefused()
+        {
+            string status;
+            List<string> messages;
+            string dir = ExportTable(0, null, false, out status, out messages);
+            Assert.Equal(new[] { LocaleStrs.STableUneditedError }, messages);
+            Assert.Equal(LocaleStrs.STableUneditedError, status);
+            Assert.Empty(Directory.GetFiles(dir));
+        }
+    }
+}

@@ -60,7 +60,7 @@ namespace TeklaForm.Tests
         }
 
         /// <summary>
-        /// Runs action on the UI thread; each form that opens meanwhile is handed once to answer.
+        /// Runs action on the UI thread; each dialog that opens meanwhile is handed once to answer.
         /// Returns the texts of the message boxes that were shown (and closed).
         /// </summary>
         public static List<string> RunAnswering(Action action, Action<Form> answer = null)
@@ -74,7 +74,7 @@ namespace TeklaForm.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (!form.Visible || !seen.Add(form))
+                        if (!form.Visible || !form.Modal || !seen.Add(form))
                         {
                             continue;
                         }

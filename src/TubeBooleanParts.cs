@@ -43,20 +43,10 @@ namespace TeklaForm
 	}
 
 	/// <summary>
-	/// 切割面（CutPlane）的平面
+	/// 切割面（CutPlane）的平面，与配合面写法相同
 	/// </summary>
-	public class TubeCutPlane
+	public class TubeCutPlane : TubeFitting
 	{
-		public TubePoint3D Origin { get; set; } = new TubePoint3D();
-		public TubePoint3D Direction { get; set; } = new TubePoint3D();
-		public TubePoint3D Up { get; set; } = new TubePoint3D();
-
-		public void SaveToXML(XmlTextWriter writer)
-		{
-			TubeXml.WritePoint(writer, "Origin", Origin);
-			TubeXml.WritePoint(writer, "Direction", Direction);
-			TubeXml.WritePoint(writer, "Up", Up);
-		}
 	}
 
 	/// <summary>

@@ -157,8 +157,8 @@ namespace Tekla.Structures.Model
         }
     }
 
-    /// <summary>A straight part between two points.</summary>
-    public class Beam : Part
+    /// <summary>What a beam and a spiral beam share: a part from a start to an end point.</summary>
+    public abstract class LinePart : Part
     {
         internal Point Start = new Point();
         internal Point End = new Point();
@@ -175,21 +175,14 @@ namespace Tekla.Structures.Model
         }
     }
 
-    /// <summary>A spiral part; the stand-in treats its shape as the line from start to end.</summary>
-    public class SpiralBeam : Part
+    /// <summary>A straight part between two points.</summary>
+    public class Beam : LinePart
     {
-        internal Point Start = new Point();
-        internal Point End = new Point();
+    }
 
-        public override CoordinateSystem GetCoordinateSystem()
-        {
-            return Frames.Line(Start, End, AxisYHint);
-        }
-
-        internal override void AddToSolid(Solid solid)
-        {
-            AddSegment(solid, Start, End, AxisYHint);
-        }
+    /// <summary>A spiral part; the stand-in treats its shape as the line from start to end.</summary>
+    public class SpiralBeam : LinePart
+    {
     }
 
     /// <summary>A part along a polyline of contour points.</summary>

@@ -1,11 +1,13 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
 namespace TeklaForm.Tests
 {
     /// <summary>
-    /// Job 5 (each tab's own settings, kept over a restart) and the language menu.
+    /// Job 5 (each tab's own settings and the language, kept over a restart) and the language menu.
     /// </summary>
     public class SettingsAndLanguageTests
     {
@@ -13,39 +15,98 @@ namespace TeklaForm.Tests
         public void EachTabKeepsItsOwnSettingsAndTheNextStartOpensTheLastTab()
         {
             Sample.Open();
-            string tubesDir = Sample.NewFolder(), faDir = Sample.NewFolder();
-            string pathOnReturn = null, reopenedTab = null, reopenedPath = null;
-            bool profileOnReturn = false;
-            Ui.Run(() =>
+            string dataHome = Sample.NewFolder();
+            string oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            // The program keeps its user settings here; a new folder is a first start.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+            try
             {
-                using (frmBriteroWizard form = new frmBriteroWizard())
-                {
-                    form.Show();
-                    TabControl tabs = Ui.Get<FullTabControl>(form, "fullTabControlFormat");
-                    TextBox path = Ui.Get<TextBox>(form, "txtPath");
-                    CheckBox profile = Ui.Get<CheckBox>(form, "cbProfile");
-                    tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageTubesT");
-                    path.Text = tubesDir;
-                    profile.Checked = true;
-                    tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageFACut");
-                    path.Text = faDir;
-                    profile.Checked = false;
-                    tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageTubesT");
-                    pathOnReturn = path.Text;
-                    profileOnReturn = profile.Checked;
-                    tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageFACut");
-                    form.Close();
-                }
-                using (frmBriteroWizard form = new frmBriteroWizard())
-                {
-                    reopenedTab = Ui.Get<FullTabControl>(form, "fullTabControlFormat").SelectedTab.Name;
-                    reopenedPath = Ui.Get<TextBox>(form, "txtPath").Text;
-                }
+                string tubesDir = Sample.NewFolder(), faDir = Sample.NewFolder();
+                AppDomain first = StartProgram(ChooseSettings, "tubesDir", tubesDir, "faDir", faDir);
+                Assert.Equal(tubesDir, first.GetData("pathOnReturn"));
+                Assert.Equal(true, first.GetData("profileOnReturn"));
+
+                AppDomain second = StartProgram(ReadSettings);
+                Assert.Equal("tabPageFACut", second.GetData("tab"));
+                Assert.Equal(faDir, second.GetData("path"));
+                Assert.Equal("Export", second.GetData("export"));
+                Assert.Equal("Export parts in one click to the format of the FACut bevel cutting software.", second.GetData("description"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
+            }
+        }
+
+        /// <summary>
+        /// Starts the program through its Main in a new application domain, as a new process is
+        /// started (its settings are read from its own config and the user's files), and runs
+        /// onShown on the main form once it is up; onShown closes it. Data goes in and out through
+        /// the domain's data.
+        /// </summary>
+        private static AppDomain StartProgram(CrossAppDomainDelegate onShown, params string[] data)
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TeklaForm.exe");
+            AppDomain domain = AppDomain.CreateDomain("TeklaForm", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = exe + ".config"
             });
-            Assert.Equal(tubesDir, pathOnReturn);
-            Assert.True(profileOnReturn);
-            Assert.Equal("tabPageFACut", reopenedTab);
-            Assert.Equal(faDir, reopenedPath);
+            for (int i = 0; i < data.Length; i += 2)
+            {
+                domain.SetData(data[i], data[i + 1]);
+            }
+            domain.SetData("onShown", onShown);
+            domain.DoCallBack(HookShown);
+            Ui.Run(() => domain.ExecuteAssembly(exe));
+            Assert.Null(domain.GetData("error"));
+            return domain;
+        }
+
+        private static void HookShown()
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Application.Idle -= idle;
+                frmBriteroWizard form = Application.OpenForms.OfType<frmBriteroWizard>().Single();
+                try { ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("onShown"))(); }
+                catch (Exception ex) { AppDomain.CurrentDomain.SetData("error", ex.ToString()); }
+                form.Close();
+            };
+            Application.Idle += idle;
+        }
+
+        /// <summary>First start: English, a folder and an option on each tab, the second tab last.</summary>
+        private static void ChooseSettings()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            frmBriteroWizard form = Application.OpenForms.OfType<frmBriteroWizard>().Single();
+            Ui.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
+            TabControl tabs = Ui.Get<FullTabControl>(form, "fullTabControlFormat");
+            TextBox path = Ui.Get<TextBox>(form, "txtPath");
+            CheckBox profile = Ui.Get<CheckBox>(form, "cbProfile");
+            tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageTubesT");
+            path.Text = (string)domain.GetData("tubesDir");
+            profile.Checked = true;
+            tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageFACut");
+            path.Text = (string)domain.GetData("faDir");
+            profile.Checked = false;
+            tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageTubesT");
+            domain.SetData("pathOnReturn", path.Text);
+            domain.SetData("profileOnReturn", profile.Checked);
+            tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPageFACut");
+        }
+
+        /// <summary>Second start: what the form opens with.</summary>
+        private static void ReadSettings()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            frmBriteroWizard form = Application.OpenForms.OfType<frmBriteroWizard>().Single();
+            domain.SetData("tab", Ui.Get<FullTabControl>(form, "fullTabControlFormat").SelectedTab.Name);
+            domain.SetData("path", Ui.Get<TextBox>(form, "txtPath").Text);
+            domain.SetData("export", Ui.Get<Button>(form, "btnExport").Text);
+            domain.SetData("description", Ui.Get<Label>(form, "lblDescription").Text);
         }
 
         [Fact]

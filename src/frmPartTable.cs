@@ -349,6 +349,10 @@ namespace TeklaForm
             {
                 AddStringToDataTable(ref dt, str, index0, index1);
             }
+
+            // No cell is current after a paste. The rebinding above can leave the grid's new-row
+            // line current, and leaving the grid from there then fails under Mono.
+            dgvPartFilter.CurrentCell = null;
         }
 
         private void FormPartTable_Shown(object sender, EventArgs e)

@@ -45,20 +45,16 @@ namespace TeklaForm.Tests
                 if (dialog is frmPartTable)
                 {
                     Ui.Get<ComboBox>(dialog, "cbFilter").SelectedIndex = rule;
+                    // As a user does: a click on the first cell of the empty grid (its new-row
+                    // line), the paste, then a click on OK, which first takes the focus.
                     DataGridView grid = Ui.Get<DataGridView>(dialog, "dgvPartFilter");
+                    grid.Focus();
                     grid.CurrentCell = grid[0, 0];
                     Clipboard.SetText(pasted);
                     Ui.Click(dialog, "PasteToolStripMenuItem_Click");
-                    // Mono's DataGridView adds a DataRow whenever its new-row placeholder becomes
-                    // current (.NET adds none until a cell is edited), and keeps adding them while
-                    // bound; those blank rows are no part of what a user pastes, so they go here.
-                    grid.AllowUserToAddRows = false;
-                    System.Data.DataTable table = (System.Data.DataTable)grid.DataSource;
-                    foreach (System.Data.DataRow row in table.Select().Where(r => r.ItemArray.All(v => v is DBNull)))
-                    {
-                        table.Rows.Remove(row);
-                    }
-                    Ui.Get<Button>(dialog, "btnOK").PerformClick();
+                    Button ok = Ui.Get<Button>(dialog, "btnOK");
+                    ok.Focus();
+                    ok.PerformClick();
                 }
             });
             status = text;

@@ -40,11 +40,11 @@ namespace TeklaForm.Tests
 
         /// <summary>
         /// Starts the program through its Main in a new application domain, as a new process is
-        /// started (its settings are read from its own config and the user's files), and runs
-        /// onShown on the main form once it is up; onShown closes it. Data goes in and out through
+        /// started (its settings are read from its own config and the user's files), and hands
+        /// the main form to onShown once it is up, then closes it. Data goes in and out through
         /// the domain's data.
         /// </summary>
-        private static AppDomain StartProgram(CrossAppDomainDelegate onShown, params string[] data)
+        private static AppDomain StartProgram(Action<frmBriteroWizard> onShown, params string[] data)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TeklaForm.exe");
             AppDomain domain = AppDomain.CreateDomain("TeklaForm", null, new AppDomainSetup
@@ -70,7 +70,7 @@ namespace TeklaForm.Tests
             {
                 Application.Idle -= idle;
                 frmBriteroWizard form = Application.OpenForms.OfType<frmBriteroWizard>().Single();
-                try { ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("onShown"))(); }
+                try { ((Action<frmBriteroWizard>)AppDomain.CurrentDomain.GetData("onShown"))(form); }
                 catch (Exception ex) { AppDomain.CurrentDomain.SetData("error", ex.ToString()); }
                 form.Close();
             };
@@ -78,10 +78,9 @@ namespace TeklaForm.Tests
         }
 
         /// <summary>First start: English, a folder and an option on each tab, the second tab last.</summary>
-        private static void ChooseSettings()
+        private static void ChooseSettings(frmBriteroWizard form)
         {
             AppDomain domain = AppDomain.CurrentDomain;
-            frmBriteroWizard form = Application.OpenForms.OfType<frmBriteroWizard>().Single();
             Ui.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
             TabControl tabs = Ui.Get<FullTabControl>(form, "fullTabControlFormat");
             TextBox path = Ui.Get<TextBox>(form, "txtPath");
@@ -99,10 +98,9 @@ namespace TeklaForm.Tests
         }
 
         /// <summary>Second start: what the form opens with.</summary>
-        private static void ReadSettings()
+        private static void ReadSettings(frmBriteroWizard form)
         {
             AppDomain domain = AppDomain.CurrentDomain;
-            frmBriteroWizard form = Application.OpenForms.OfType<frmBriteroWizard>().Single();
             domain.SetData("tab", Ui.Get<FullTabControl>(form, "fullTabControlFormat").SelectedTab.Name);
             domain.SetData("path", Ui.Get<TextBox>(form, "txtPath").Text);
             domain.SetData("export", Ui.Get<Button>(form, "btnExport").Text);

@@ -385,6 +385,8 @@ namespace TeklaForm
                         .Merge((Owner as frmBriteroWizard).GetPartExcel().PartTable);
                     break;
             }
+            // Rebinds the grid so that the merged rows show (Mono's grid doesn't show them otherwise).
+            LoadDataTable(EnabledDataTable(), dgvPartFilter);
         }
 
         private void AdjustFrame()

@@ -44,21 +44,61 @@ namespace TeklaForm.Tests
             {
                 if (dialog is frmPartTable)
                 {
-                    Ui.Get<ComboBox>(dialog, "cbFilter").SelectedIndex = rule;
-                    // As a user does: a click on the first cell of the empty grid (its new-row
-                    // line), the paste, then a click on OK, which first takes the focus.
-                    DataGridView grid = Ui.Get<DataGridView>(dialog, "dgvPartFilter");
-                    grid.Focus();
-                    grid.CurrentCell = grid[0, 0];
-                    Clipboard.SetText(pasted);
-                    Ui.Click(dialog, "PasteToolStripMenuItem_Click");
-                    Button ok = Ui.Get<Button>(dialog, "btnOK");
-                    ok.Focus();
-                    ok.PerformClick();
+                    PasteAndConfirm(dialog, rule, pasted);
                 }
             });
             status = text;
             return dir;
+        }
+
+        /// <summary>
+        /// As a user does: chooses the rule, clicks the first cell of the empty grid (its new-row
+        /// line), pastes, then clicks OK, which first takes the focus.
+        /// </summary>
+        private static void PasteAndConfirm(Form dialog, int rule, string pasted)
+        {
+            Ui.Get<ComboBox>(dialog, "cbFilter").SelectedIndex = rule;
+            DataGridView grid = Ui.Get<DataGridView>(dialog, "dgvPartFilter");
+            grid.Focus();
+            grid.CurrentCell = grid[0, 0];
+            Clipboard.SetText(pasted);
+            Ui.Click(dialog, "PasteToolStripMenuItem_Click");
+            Button ok = Ui.Get<Button>(dialog, "btnOK");
+            ok.Focus();
+            ok.PerformClick();
+        }
+
+        [Fact]
+        public void AReopenedTableShowsTheRowsListedBefore()
+        {
+            Sample.Open();
+            List<string> shown = null;
+            Ui.RunAnswering(() =>
+            {
+                using (frmBriteroWizard form = new frmBriteroWizard())
+                {
+                    form.Show();
+                    Ui.Get<RadioButton>(form, "rbPartsInTable").Checked = true;
+                    Ui.Get<Button>(form, "btnEditTable").PerformClick();
+                    Ui.Get<Button>(form, "btnEditTable").PerformClick();
+                    form.Close();
+                }
+            }, dialog =>
+            {
+                if (shown == null)
+                {
+                    shown = new List<string>();
+                    PasteAndConfirm(dialog, 0, "C21\t2\r\nC25\t3\r\n");
+                    return;
+                }
+                foreach (DataGridViewRow row in Ui.Get<DataGridView>(dialog, "dgvPartFilter").Rows)
+                {
+                    shown.Add(row.IsNewRow ? "new" : row.Cells[0].Value + "," + row.Cells[1].Value);
+                }
+                Ui.Get<Button>(dialog, "btnOK").PerformClick();
+            });
+            // The pasted rows come first; Mono's blank rows (see the README) follow them.
+            Assert.Equal(new[] { "C21,2", "C25,3" }, shown.Take(2));
         }
 
         [Fact]

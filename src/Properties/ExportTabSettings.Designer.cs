@@ -6,7 +6,7 @@ namespace TeklaForm.Properties {
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
-    internal abstract partial class ExportTabSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal abstract partial class ExportTabSettings : UserSettingsBase {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -3,7 +3,7 @@ namespace TeklaForm.Properties {
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
-    internal sealed partial class GlobalSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class GlobalSettings : UserSettingsBase {
         
         private static GlobalSettings defaultInstance = ((GlobalSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new GlobalSettings())));
         

@@ -38,6 +38,23 @@ namespace TeklaForm.Tests
             }
         }
 
+        [Fact]
+        public void AFirstStartThatChangesNothingKeepsTheDefaultLanguage()
+        {
+            Sample.Open();
+            string oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Sample.NewFolder());
+            try
+            {
+                StartProgram(ReadSettings);
+                Assert.Equal("导出", StartProgram(ReadSettings).GetData("export"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
+            }
+        }
+
         /// <summary>
         /// Starts the program through its Main in a new application domain, as a new process is
         /// started (its settings are read from its own config and the user's files), and hands

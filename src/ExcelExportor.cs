@@ -156,16 +156,17 @@ namespace TeklaForm
         }
         /// <summary>
         /// Writes one sheet with a header row and one row per item, with the columns chosen by
-        /// type, then saves to fileName and opens it. If Excel is unavailable or any step throws,
-        /// it returns silently.
+        /// type, then saves to fileName and opens it. If Excel is unavailable it returns silently;
+        /// a file that cannot be written is thrown to the caller.
         /// </summary>
         public static void ExportExcel(List<ExcelInfo> partInfos, string fileName, PartInfoType type)
         {
+            Excel.Application excelApplication = null;
             try
             {
                 // Creates Excel through COM by class id. The result is null when the object is not
                 // an Excel.Application, and the method then stops without writing anything.
-                Excel.Application excelApplication
+                excelApplication
                        = Activator.CreateInstance(Runtime.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
                 if (excelApplication == null)
                 {
@@ -268,8 +269,8 @@ namespace TeklaForm
                 //保存
                 excelWorkbook.Saved = true;
                 // OpenOrCreate creates the file if it is missing and throws if the path cannot be
-                // opened, such as when Excel holds it locked. That ends the export in the catch
-                // before any save happens.
+                // opened, such as when Excel holds it locked. That ends the export before any save
+                // happens.
                 FileStream file = new FileStream(fileName, FileMode.OpenOrCreate);
                 file.Close();
                 file.Dispose();
@@ -287,7 +288,17 @@ namespace TeklaForm
                 // every earlier step succeeded.
                 Process.Start(fileName);
             }
-            catch { }
+            // Excel's own failures (none installed) and opening the file where no program opens
+            // .xlsx stay silent; a file that cannot be written is thrown to the caller.
+            catch (ExternalException) { }
+            finally
+            {
+                // Excel is quit on a failure too, so no hidden Excel stays behind.
+                if (excelApplication != null)
+                {
+                    excelApplication.Quit();
+                }
+            }
         }
         /// <summary>
         /// Writes a DataTable with its column names in the first row and every cell as text below
@@ -295,6 +306,7 @@ namespace TeklaForm
         /// </summary>
         public static void ExportExcel(DataTable dt, string fileName)
         {
+            Excel.Application excelApplication = null;
             try
             {
                 // 判断行和清楚是否为null
@@ -304,7 +316,7 @@ namespace TeklaForm
                 }
 
                 // 创建对象
-                Excel.Application excelApplication = Activator.CreateInstance(Runtime.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
+                excelApplication = Activator.CreateInstance(Runtime.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
 
                 if (excelApplication == null)
                 {
@@ -362,7 +374,17 @@ namespace TeklaForm
                 excelWorkbooks = null;
                 excelApplication = null;
             }
-            catch { }
+            // Excel's own failures (none installed) stay silent; a file that cannot be written is
+            // thrown to the caller.
+            catch (ExternalException) { }
+            finally
+            {
+                // Excel is quit on a failure too, so no hidden Excel stays behind.
+                if (excelApplication != null)
+                {
+                    excelApplication.Quit();
+                }
+            }
         }
 
         /// <summary>
@@ -372,9 +394,10 @@ namespace TeklaForm
         /// </summary>
         public static void ExportExcel(List<ExportFileDict> fileDicts, string fileName, decimal runTime )
         {
+            Excel.Application excelApplication = null;
             try
             {
-                Excel.Application excelApplication
+                excelApplication
                        = Activator.CreateInstance(Runtime.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
                 if (excelApplication == null)
                 {
@@ -443,7 +466,17 @@ namespace TeklaForm
                 excelApplication = null;
                 Process.Start(fileName);
             }
-            catch { }
+            // Excel's own failures (none installed) and opening the file where no program opens
+            // .xlsx stay silent; a file that cannot be written is thrown to the caller.
+            catch (ExternalException) { }
+            finally
+            {
+                // Excel is quit on a failure too, so no hidden Excel stays behind.
+                if (excelApplication != null)
+                {
+                    excelApplication.Quit();
+                }
+            }
         }
     }
 }

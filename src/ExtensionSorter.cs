@@ -652,7 +652,7 @@ namespace TeklaForm
                     ExportRemarkType operativeRemarkType;
 
                     //Check boolean status of operative part
-                    if (HasBoolCut(OpPart, out operativeRemarkType))
+                    if (OpPart != null && HasBoolCut(OpPart, out operativeRemarkType))
                     {
                         if (partType == CheckedPartType.CPTBoltedPart)
                             newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, operativeRemarkType, partType);

@@ -34,8 +34,8 @@ namespace TeklaForm
 
         private static void AppLang(Control control, ComponentResourceManager resources)
         {
-            // MenuStrip derives from ToolStrip, so it must be tested first; its items are cast to
-            // ToolStripMenuItem, and any other item type throws here.
+            // MenuStrip derives from ToolStrip, so it must be tested first; items without drop-downs
+            // (separators, text and combo boxes) only get their own resources.
             if (control is MenuStrip)
             {
                 resources.ApplyResources(control, control.Name);
@@ -43,9 +43,12 @@ namespace TeklaForm
                 MenuStrip menu = (MenuStrip)control;
                 if (menu.Items.Count > 0)
                 {
-                    foreach (ToolStripMenuItem item in menu.Items)
+                    foreach (ToolStripItem item in menu.Items)
                     {
-                        AppLang(item, resources);
+                        if (item is ToolStripDropDownItem)
+                            AppLang((ToolStripDropDownItem)item, resources);
+                        else
+                            resources.ApplyResources(item, item.Name);
                     }
                 }
             }

@@ -562,7 +562,7 @@ namespace TeklaForm
 						// Spacing and end points are written only for a bolt array in its default
 						// position with zero offsets. For any other array, only the absolute bolt
 						// positions above describe it.
-						if (boltArray.Position.Depth == Position.DepthEnum.MIDDLE && boltArray.Position.DepthOffset == 0.0 && (boltArray.Position.Rotation == Position.RotationEnum.FRONT || boltArray.Position.Rotation == Position.RotationEnum.BACK) && boltArray.Position.RotationOffset == 0.0 && boltArray.Position.Plane == Position.PlaneEnum.MIDDLE && boltArray.Position.Plane == Position.PlaneEnum.MIDDLE && boltArray.StartPointOffset.Dx == 0.0 && boltArray.StartPointOffset.Dy == 0.0 && boltArray.StartPointOffset.Dz == 0.0 && boltArray.EndPointOffset.Dx == 0.0 && boltArray.EndPointOffset.Dy == 0.0 && boltArray.EndPointOffset.Dz == 0.0)
+						if (boltArray.Position.Depth == Position.DepthEnum.MIDDLE && boltArray.Position.DepthOffset == 0.0 && (boltArray.Position.Rotation == Position.RotationEnum.FRONT || boltArray.Position.Rotation == Position.RotationEnum.BACK) && boltArray.Position.RotationOffset == 0.0 && boltArray.Position.Plane == Position.PlaneEnum.MIDDLE && boltArray.Position.PlaneOffset == 0.0 && boltArray.StartPointOffset.Dx == 0.0 && boltArray.StartPointOffset.Dy == 0.0 && boltArray.StartPointOffset.Dz == 0.0 && boltArray.EndPointOffset.Dx == 0.0 && boltArray.EndPointOffset.Dy == 0.0 && boltArray.EndPointOffset.Dz == 0.0)
 						{
 							tubeBoltGroup.FirstPoint.SetPos(boltArray.FirstPosition.X, boltArray.FirstPosition.Y, boltArray.FirstPosition.Z);
 							tubeBoltGroup.SecondPoint.SetPos(boltArray.SecondPosition.X, boltArray.SecondPosition.Y, boltArray.SecondPosition.Z);
@@ -692,6 +692,8 @@ namespace TeklaForm
 			component.SetAttribute("ExcludeSnglPrtAsmb", 0);
 			component.SetAttribute("LocsFromOrganizer", 0);
 			component.SetAttribute("SectionedSpine", 0);
+			// A file left by an earlier export is deleted, so it is never moved in as this part's.
+			File.Delete(TempFile);
 			component.Insert();
 			string DesFile = SavePath + ".ifc";
 			// An existing target file is deleted first, because File.Move throws when the

@@ -314,17 +314,17 @@ namespace TeklaForm
                 lblStatus.Text = LocaleStrs.STableUneditedError;
                 return;
             }
-            ExcelExporter.ExportExcel(partExcelInfo.PartTable,
-	            outPath + String.Format(LocaleStrs.SFilterExcelFileName,$"{DateTime.Now:yyyyMMddhhmmss}"));
-
-            // Equal rows are merged only after the table has been written to Excel, so that
-            // workbook keeps the rows exactly as they were entered. The merge also runs after
-            // RemoveEmpty, so blank rows never take part in it.
-            CombineSameTerms(partExcelInfo.PartTable, partExcelInfo.Type);
             List<ExcelInfo> partInfoList = new List<ExcelInfo>();
 
             try
             {
+                ExcelExporter.ExportExcel(partExcelInfo.PartTable,
+	                outPath + String.Format(LocaleStrs.SFilterExcelFileName,$"{DateTime.Now:yyyyMMddHHmmss}"));
+
+                // Equal rows are merged only after the table has been written to Excel, so that
+                // workbook keeps the rows exactly as they were entered. The merge also runs after
+                // RemoveEmpty, so blank rows never take part in it.
+                CombineSameTerms(partExcelInfo.PartTable, partExcelInfo.Type);
                 int iifcCount = 0;
                 for (int i = 0; i < partExcelInfo.PartTable.Rows.Count; i++)
                 {
@@ -453,7 +453,7 @@ namespace TeklaForm
 
                 // The file name is built from the Tekla version and the current time, so reports
                 // from different runs do not overwrite each other.
-                string outExcelPath = @"\Tekla" + GlobalStrs.TeklaVersion + String.Format(LocaleStrs.SResultExcelFileName,$"{DateTime.Now:yyyyMMddhhmmss}");
+                string outExcelPath = @"\Tekla" + GlobalStrs.TeklaVersion + String.Format(LocaleStrs.SResultExcelFileName,$"{DateTime.Now:yyyyMMddHHmmss}");
                 ExcelExporter.ExportExcel(partInfoList, System.IO.Path.GetFullPath(outPath + outExcelPath), partExcelInfo.Type);
                 lblStatus.Text = GetlblStatusHintText(HasUnExportFeature, partCount, errorCount, iifcCount);
             }
@@ -490,7 +490,7 @@ namespace TeklaForm
             if (partExcelInfo.Type == PartInfoType.PartNum)
             {
                 partPos = partExcelInfo.PartTable.Rows[curIdx][LocaleStrs.SPartNum] as string;
-                partPos = partPos.Trim();
+                partPos = (partPos ?? string.Empty).Trim();
                 Tekla.Structures.Filtering.Categories.PartFilterExpressions.PositionNumber partNumFilter = new Tekla.Structures.Filtering.Categories.PartFilterExpressions.PositionNumber();
                 StringConstantFilterExpression partNumValueFilter = new StringConstantFilterExpression(partPos);
                 BinaryFilterExpression partNumExpression = new BinaryFilterExpression(partNumFilter, StringOperatorType.IS_EQUAL, partNumValueFilter);
@@ -504,7 +504,7 @@ namespace TeklaForm
             else if (partExcelInfo.Type == PartInfoType.AssemblyNum)
             {
                 assemblyPos = partExcelInfo.PartTable.Rows[curIdx][LocaleStrs.SAssemblyNum] as string;
-                assemblyPos = assemblyPos.Trim();
+                assemblyPos = (assemblyPos ?? string.Empty).Trim();
                 Tekla.Structures.Filtering.Categories.AssemblyFilterExpressions.PositionNumber assemblyNumFilter = new Tekla.Structures.Filtering.Categories.AssemblyFilterExpressions.PositionNumber();
                 StringConstantFilterExpression assemblyNumValueFilter = new StringConstantFilterExpression(assemblyPos);
                 Tekla.Structures.Filtering.Categories.PartFilterExpressions.PrimaryPart primaryPartfilter = new Tekla.Structures.Filtering.Categories.PartFilterExpressions.PrimaryPart();
@@ -524,12 +524,12 @@ namespace TeklaForm
             else if (partExcelInfo.Type == PartInfoType.PartNumAndAssemblyNum)
             {
                 partPos = partExcelInfo.PartTable.Rows[curIdx][LocaleStrs.SPartNum] as string;
-                partPos = partPos.Trim();
+                partPos = (partPos ?? string.Empty).Trim();
                 Tekla.Structures.Filtering.Categories.PartFilterExpressions.PositionNumber partNumFilter = new Tekla.Structures.Filtering.Categories.PartFilterExpressions.PositionNumber();
                 StringConstantFilterExpression partNumValueFilter = new StringConstantFilterExpression(partPos);
                 BinaryFilterExpression partNumExpression = new BinaryFilterExpression(partNumFilter, StringOperatorType.IS_EQUAL, partNumValueFilter);
                 assemblyPos = partExcelInfo.PartTable.Rows[curIdx][LocaleStrs.SAssemblyNum] as string;
-                assemblyPos = assemblyPos.Trim();
+                assemblyPos = (assemblyPos ?? string.Empty).Trim();
                 Tekla.Structures.Filtering.Categories.AssemblyFilterExpressions.PositionNumber assemblyNumFilter = new Tekla.Structures.Filtering.Categories.AssemblyFilterExpressions.PositionNumber();
                 StringConstantFilterExpression assemblyNumValueFilter = new StringConstantFilterExpression(assemblyPos);
                 BinaryFilterExpression assemblyNumExpression = new BinaryFilterExpression(assemblyNumFilter, StringOperatorType.IS_EQUAL, assemblyNumValueFilter);
@@ -673,7 +673,7 @@ namespace TeklaForm
 		        bool combinedFlag = false;
 		        for (int j = 0; j < i; j++)
 		        {
-			        if ((table.Rows[i][columnName] as string).CompareTo(table.Rows[j][columnName] as string) == 0)
+			        if (String.Compare(table.Rows[i][columnName] as string, table.Rows[j][columnName] as string) == 0)
 			        {
 				        string errorStr1;
 				        string errorStr2;
@@ -706,9 +706,9 @@ namespace TeklaForm
 		        bool combinedFlag = false;
 		        for (int j = 0; j < i; j++)
 		        {
-			        if ((table.Rows[i][columnName1] as string).CompareTo(table.Rows[j][columnName1] as string) == 0)
+			        if (String.Compare(table.Rows[i][columnName1] as string, table.Rows[j][columnName1] as string) == 0)
 			        {
-				        if ((table.Rows[i][columnName2] as string).CompareTo(table.Rows[j][columnName2] as string) == 0)
+				        if (String.Compare(table.Rows[i][columnName2] as string, table.Rows[j][columnName2] as string) == 0)
 				        {
 					        string errorStr1;
 					        string errorStr2;
@@ -989,7 +989,7 @@ namespace TeklaForm
                 int partCount = 0;
                 int errorCount = 0;
                 bool HasUnExportFeature = false;
-                string outExcelPath = @"\Tekla" + GlobalStrs.TeklaVersion + String.Format(LocaleStrs.SResultExcelFileName, $"{DateTime.Now:yyyyMMddhhmmss}");
+                string outExcelPath = @"\Tekla" + GlobalStrs.TeklaVersion + String.Format(LocaleStrs.SResultExcelFileName, $"{DateTime.Now:yyyyMMddHHmmss}");
                 List<ExportFileDict> fileList = new List<ExportFileDict>()
                 {
 	                fileDict1, fileDict2, fileDict3, fileDict4
@@ -1069,6 +1069,7 @@ namespace TeklaForm
 
 		        txtPath.Text = commonOpenFileDialog.FileName;
 	        }
+	        commonOpenFileDialog.Dispose();
         }
 
         private void buttonEditTable_Click(object sender, EventArgs e)
@@ -1079,6 +1080,7 @@ namespace TeklaForm
 		        Owner=this
 	        };
 	        frmPro.ShowDialog();
+	        frmPro.Dispose();
 	        UpdateOutputSelections();
         }
 
@@ -1232,7 +1234,7 @@ namespace TeklaForm
             size = TextRenderer.MeasureText(rbPart.Text, rbPart.Font);
 	        if (size.Width + 20 + rbPart.Left + 20 > grpSelections.Width)
 	        {
-		        rbPart.Height += size.Height;
+		        rbPart.Height = 2 * size.Height + 4;
 	        }
 
 			lblPath.Left = 17;

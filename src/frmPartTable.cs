@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using TeklaForm.Properties;
@@ -239,21 +240,27 @@ namespace TeklaForm
             }
         }
         
-        private void AddStringToDataTable(ref DataTable dt, string str, int row, int column)
+        private void AddStringToDataTable(ref DataTable dt, List<DataRow> rows, string str, int row, int column)
         {
             if (column > dt.Columns.Count - 1)
             {
                 return;
             }
 
-            // Rows are appended one at a time as the paste reaches the row just past the end. This
-            // holds because pasting moves down one row per line.
-            if (row == dt.Rows.Count)
+            // Past the rows that the grid showed, rows are taken from the table's end: rows are
+            // appended one at a time as the paste reaches the row just past the end. This holds
+            // because pasting moves down one row per line.
+            if (row == rows.Count)
             {
-                dt.Rows.Add();
+                if (row == dt.Rows.Count)
+                {
+                    dt.Rows.Add();
+                }
+
+                rows.Add(dt.Rows[row]);
             }
 
-            dt.Rows[row][column] = str;
+            rows[row][column] = str;
             // Rebinds the grid after every cell so that new rows show at once.
             LoadDataTable(dt, dgvPartFilter);
         }
@@ -304,6 +311,17 @@ namespace TeklaForm
             var index1 = columnStart;
 
             var dt = EnabledDataTable();
+            // The grid shows the table's rows in the order of its view, which a click on a column
+            // header sorts. They are taken in that order before the paste changes and re-sorts them;
+            // the grid's new-row line is not a row of the table yet.
+            var rows = new List<DataRow>();
+            foreach (DataRowView rowView in dt.DefaultView)
+            {
+                if (!rowView.IsNew)
+                {
+                    rows.Add(rowView.Row);
+                }
+            }
             var str = string.Empty;
             // Walks the clipboard one character at a time. A tab moves to the next column, and a
             // line break moves to the next row back at the first selected column. Pasting starts
@@ -313,7 +331,7 @@ namespace TeklaForm
                 var temper = txt.Substring(i, 1);
                 if (temper == "\t")
                 {
-                    AddStringToDataTable(ref dt, str, index0, index1);
+                    AddStringToDataTable(ref dt, rows, str, index0, index1);
                     index1++;
                     str = string.Empty;
                 }
@@ -321,10 +339,10 @@ namespace TeklaForm
                 {
                     // A lone "\r" that is not followed by "\n" is skipped, not kept as text, so
                     // only CRLF or LF ends a row.
-                    if (txt.Substring(i + 1, 1) == "\n")
+                    if (i + 1 < txt.Length && txt.Substring(i + 1, 1) == "\n")
                     {
                         i++;
-                        AddStringToDataTable(ref dt, str, index0, index1);
+                        AddStringToDataTable(ref dt, rows, str, index0, index1);
                         index0++;
                         index1 = columnStart;
                         str = string.Empty;
@@ -332,7 +350,7 @@ namespace TeklaForm
                 }
                 else if (temper == "\n")
                 {
-                    AddStringToDataTable(ref dt, str, index0, index1);
+                    AddStringToDataTable(ref dt, rows, str, index0, index1);
                     index0++;
                     index1 = columnStart;
                     str = string.Empty;
@@ -347,7 +365,7 @@ namespace TeklaForm
             // newline, str is already empty and nothing is added.
             if (!string.IsNullOrEmpty(str))
             {
-                AddStringToDataTable(ref dt, str, index0, index1);
+                AddStringToDataTable(ref dt, rows, str, index0, index1);
             }
 
             // No cell is current after a paste. The rebinding above can leave the grid's new-row

@@ -17,7 +17,7 @@ namespace TeklaForm
             byte[] s = MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(ret));
             for (int i = 0; i < s.Length; i++)
             {
-                cl += s[i].ToString("X");
+                cl += s[i].ToString("X2");
             }
             return cl;
         }

@@ -12,7 +12,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         Cancel
     }
 
-    public class CommonOpenFileDialog
+    public class CommonOpenFileDialog : System.IDisposable
     {
         public string Title { get; set; }
         public string InitialDirectory { get; set; }
@@ -31,6 +31,11 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
                 FileName = dialog.SelectedPath;
                 return CommonFileDialogResult.Ok;
             }
+        }
+
+        // The folder dialog is disposed as soon as it closes, so there is nothing left to free.
+        public void Dispose()
+        {
         }
     }
 }

@@ -401,6 +401,7 @@ namespace Tekla.Structures.Model
                 Depth = Enum(e, "depth", Position.DepthEnum.MIDDLE),
                 DepthOffset = Number(e, "depthOffset"),
                 Plane = Enum(e, "plane", Position.PlaneEnum.MIDDLE),
+                PlaneOffset = Number(e, "planeOffset"),
                 Rotation = Enum(e, "rotation", Position.RotationEnum.FRONT),
                 RotationOffset = Number(e, "rotationOffset")
             };

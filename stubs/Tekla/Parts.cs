@@ -28,6 +28,7 @@ namespace Tekla.Structures.Model
         public DepthEnum Depth { get; internal set; }
         public double DepthOffset { get; internal set; }
         public PlaneEnum Plane { get; internal set; }
+        public double PlaneOffset { get; internal set; }
         public RotationEnum Rotation { get; internal set; }
         public double RotationOffset { get; internal set; }
     }

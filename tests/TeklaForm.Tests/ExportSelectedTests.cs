@@ -17,10 +17,11 @@ namespace TeklaForm.Tests
     public class ExportSelectedTests
     {
         /// <summary>Exports the sample's selection from a tab the way a user does; returns the output folder.</summary>
-        internal static string Export(string tab, bool classifyByProfile, out string status)
+        internal static string Export(string tab, bool classifyByProfile, out string status, Action<string> prepare = null)
         {
             Sample.Open();
             string dir = Sample.NewFolder();
+            prepare?.Invoke(dir);
             string text = null;
             List<string> messages = Ui.RunAnswering(() =>
             {
@@ -108,6 +109,23 @@ namespace TeklaForm.Tests
                 Assert.Equal("1", rows.Single(r => r[0] == name)[1]);
             }
             Assert.Contains(string.Format(LocaleStrs.SCannotExportFile, ""), rows.Single(r => r[0] == "A4++P4")[2]);
+        }
+
+        [Fact]
+        public void AResultWorkbookThatCannotBeWrittenIsReported()
+        {
+            // Folders stand in the way of the result workbook's name for the next minute.
+            string status;
+            string dir = Export("tabPageTubesT", false, out status, folder =>
+            {
+                for (int second = 0; second < 60; second++)
+                {
+                    Directory.CreateDirectory(Path.Combine(folder, "Tekla" + GlobalStrs.TeklaVersion +
+                        string.Format(LocaleStrs.SResultExcelFileName, $"{DateTime.Now.AddSeconds(second):yyyyMMddHHmmss}")));
+                }
+            });
+            Assert.Contains("A1++P1.t2t", Files(dir));
+            Assert.Contains(dir, status);
         }
 
         [Fact]

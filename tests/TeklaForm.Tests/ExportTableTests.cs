@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -17,7 +18,8 @@ namespace TeklaForm.Tests
         /// Opens the table dialog with the edit button, chooses the rule, pastes the rows, confirms,
         /// then exports with the table option; returns the output folder.
         /// </summary>
-        private static string ExportTable(int rule, string pasted, bool assemblyNames, out string status, out List<string> messages)
+        private static string ExportTable(int rule, string pasted, bool assemblyNames, out string status, out List<string> messages,
+            Action<DataGridView> edit = null)
         {
             Sample.Open();
             string dir = Sample.NewFolder();
@@ -44,7 +46,7 @@ namespace TeklaForm.Tests
             {
                 if (dialog is frmPartTable)
                 {
-                    PasteAndConfirm(dialog, rule, pasted);
+                    PasteAndConfirm(dialog, rule, pasted, edit);
                 }
             });
             status = text;
@@ -53,9 +55,9 @@ namespace TeklaForm.Tests
 
         /// <summary>
         /// As a user does: chooses the rule, clicks the first cell of the empty grid (its new-row
-        /// line), pastes, then clicks OK, which first takes the focus.
+        /// line), pastes, edits further where asked, then clicks OK, which first takes the focus.
         /// </summary>
-        private static void PasteAndConfirm(Form dialog, int rule, string pasted)
+        private static void PasteAndConfirm(Form dialog, int rule, string pasted, Action<DataGridView> edit = null)
         {
             Ui.Get<ComboBox>(dialog, "cbFilter").SelectedIndex = rule;
             DataGridView grid = Ui.Get<DataGridView>(dialog, "dgvPartFilter");
@@ -63,6 +65,7 @@ namespace TeklaForm.Tests
             grid.CurrentCell = grid[0, 0];
             Clipboard.SetText(pasted);
             Ui.Click(dialog, "PasteToolStripMenuItem_Click");
+            edit?.Invoke(grid);
             Button ok = Ui.Get<Button>(dialog, "btnOK");
             ok.Focus();
             ok.PerformClick();
@@ -130,6 +133,41 @@ namespace TeklaForm.Tests
             Assert.Equal(new[] { "/", "P99", "1", "/", LocaleStrs.SCannotFindPartError }, rows.Single(r => r[1] == "P99"));
             Assert.Equal("IFC", rows.Single(r => r[1] == "P3")[3]);
             Assert.StartsWith(LocaleStrs.SCountError + ";", rows.Single(r => r[1] == "P3")[4]);
+        }
+
+        [Fact]
+        public void ARowWithACountButNoNumberIsReportedNotFound()
+        {
+            // The user deletes P9 and keeps its count.
+            string status;
+            List<string> messages;
+            string dir = ExportTable(0, "P1\t2\r\nP9\t3\r\n", false, out status, out messages, grid =>
+            {
+                grid.CurrentCell = grid[0, 1];
+                Ui.Click(grid.FindForm(), "DeleteToolStripMenuItem_Click");
+            });
+            Assert.Empty(messages);
+            Assert.Equal(new[] { "P1.t2t" }, ExportSelectedTests.Files(dir));
+            Assert.StartsWith(string.Format(LocaleStrs.SExportNumberResultStatus, 1, 1), status);
+            List<string[]> rows = ExportSelectedTests.Workbook(dir, "Tekla2023*.xlsx");
+            Assert.Equal(new[] { "/", "", "3", "/", LocaleStrs.SCannotFindPartError }, rows.Last());
+        }
+
+        [Fact]
+        public void APasteIntoASortedGridFillsTheRowsItShows()
+        {
+            // Sorted by number from the last, P2 comes first: its count is pasted over.
+            string status;
+            List<string> messages;
+            string dir = ExportTable(0, "P1\t2\r\nP2\t3\r\n", false, out status, out messages, grid =>
+            {
+                grid.Sort(grid.Columns[0], ListSortDirection.Descending);
+                grid.CurrentCell = grid[1, 0];
+                Clipboard.SetText("7");
+                Ui.Click(grid.FindForm(), "PasteToolStripMenuItem_Click");
+            });
+            List<string[]> filter = ExportSelectedTests.Workbook(dir, "*筛选表格-*.xlsx");
+            Assert.Equal(new[] { "P1,2", "P2,7" }, filter.Skip(1).Select(r => r[0] + "," + r[1]).OrderBy(r => r));
         }
 
         [Theory]

@@ -132,6 +132,25 @@ namespace TeklaForm.Tests
             Assert.Equal(new KeyValuePair<string, string>(renamedFrom, renamedTo), secondRename);
         }
 
+        /// <summary>A bolt array's spacing is written only in its default position, not when a plane offset moves it.</summary>
+        [Theory]
+        [InlineData("P55", 2)]
+        [InlineData("P56", 0)]
+        public void ABoltArraysSpacingIsWrittenOnlyInItsDefaultPosition(string partPos, int distances)
+        {
+            Sample.Open(Sample.TestModel("BoltedParts.xml"));
+            string folder = Sample.NewFolder();
+
+            string partInfo;
+            new TeklaConvert(false, false, false, folder, FileFormat.Tekla2TubesT).GetFile(Parts(partPos)[0], partPos, 1, FileExtension.FET2T, out partInfo);
+
+            using (ZipFile zip = new ZipFile(Path.Combine(folder, partPos + ".t2t")))
+            {
+                XElement bolts = XDocument.Load(zip.GetInputStream(zip[0])).Root.Element("Bolts").Element("BoltGroup");
+                Assert.Equal(distances, bolts.Element("BoltDistX").Elements().Count());
+            }
+        }
+
         /// <summary>
         /// P14 rather than P1 for the XML files: P1's slot offset puts a VersionStrs attribute named
         /// "0" into its file, which no XML reader accepts (reported, not worked around here).

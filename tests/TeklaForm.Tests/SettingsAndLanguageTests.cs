@@ -154,5 +154,22 @@ namespace TeklaForm.Tests
                 }
             });
         }
+
+        [Fact]
+        public void AMenuBarHoldingASeparatorIsLocalizedToo()
+        {
+            Ui.Run(() =>
+            {
+                using (Form form = new Form())
+                {
+                    MenuStrip menu = new MenuStrip { Name = "menuStrip" };
+                    menu.Items.Add(new ToolStripMenuItem("File") { Name = "fileToolStripMenuItem" });
+                    menu.Items.Add(new ToolStripSeparator { Name = "toolStripSeparator" });
+                    form.Controls.Add(menu);
+                    LanguageHelper.LoadLanguage(form, typeof(frmBriteroWizard));
+                    Assert.Equal("File", menu.Items[0].Text);
+                }
+            });
+        }
     }
 }

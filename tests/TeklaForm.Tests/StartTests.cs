@@ -19,6 +19,13 @@ namespace TeklaForm.Tests
             });
         }
 
+        /// <summary>The start is reported with the machine's name as its MD5, two hex digits a byte.</summary>
+        [Fact]
+        public void TheMachineIsNamedByItsWholeMd5()
+        {
+            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", md5.encrypt("abc"));
+        }
+
         [Fact]
         public void WithoutAModelTheFormStaysInactiveAndSaysSo()
         {

@@ -120,7 +120,7 @@ namespace TeklaForm.Tests
             {
                 for (int second = 0; second < 60; second++)
                 {
-                    Directory.CreateDirectory(Path.Combine(folder, "Tekla" + GlobalStrs.TeklaVersion +
+                    Directory.CreateDirectory(Path.Combine(folder, "Tekla2023" +
                         string.Format(LocaleStrs.SResultExcelFileName, $"{DateTime.Now.AddSeconds(second):yyyyMMddHHmmss}")));
                 }
             });

@@ -1,11 +1,7 @@
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
-using System.Drawing.Drawing2D;
 using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace TeklaForm
 {
@@ -27,7 +23,7 @@ public struct TRingBoolData
 
 	public double RingCrsRadius;
 
-	public double CylinderCrsRadiue;
+	public double CylinderCrsRadius;
 
 	public double RingPathRadius;
 
@@ -39,7 +35,7 @@ public struct TRingBoolData
 
 	public double boolPartCrsHeight;
 
-	public TRingBoolData(string ACylinderName, string ARingBoolName, double ACylDirAndCirNormAngle, double ACylDirAndCirDist, double ACylDirAndCirCenterDist, double ARingCrsRadius, double ACylinderCrsRadiue, double ARingPathRadius, double AtubePartCrsWidth, double AtubePartCrsHeight, double AboolPartCrsWidth, double AboolPartCrsHeight)
+	public TRingBoolData(string ACylinderName, string ARingBoolName, double ACylDirAndCirNormAngle, double ACylDirAndCirDist, double ACylDirAndCirCenterDist, double ARingCrsRadius, double ACylinderCrsRadius, double ARingPathRadius, double AtubePartCrsWidth, double AtubePartCrsHeight, double AboolPartCrsWidth, double AboolPartCrsHeight)
 	{
 		CylinderName = ACylinderName;
 		RingBoolName = ARingBoolName;
@@ -47,7 +43,7 @@ public struct TRingBoolData
 		CylDirAndCirDist = ACylDirAndCirDist;
 		CylDirAndCirCenterDist = ACylDirAndCirCenterDist;
 		RingCrsRadius = ARingCrsRadius;
-		CylinderCrsRadiue = ACylinderCrsRadiue;
+		CylinderCrsRadius = ACylinderCrsRadius;
 		RingPathRadius = ARingPathRadius;
 		tubePartCrsWidth = AtubePartCrsWidth;
 		tubePartCrsHeight = AtubePartCrsHeight;
@@ -62,53 +58,53 @@ public struct TRingBoolData
 	/// </summary>
 	public void WriteWorkSheet(Worksheet AWorkSheet, int Row, int StartCol, string FileName)
 	{
-		int num = Math.Max(StartCol, 0);
-		AWorkSheet.Cells[Row, num] = FileName;
-		AWorkSheet.Cells[Row, ++num] = CylinderName;
-		AWorkSheet.Cells[Row, ++num] = RingBoolName;
+		int col = Math.Max(StartCol, 0);
+		AWorkSheet.Cells[Row, col] = FileName;
+		AWorkSheet.Cells[Row, ++col] = CylinderName;
+		AWorkSheet.Cells[Row, ++col] = RingBoolName;
 		// The value is converted from radians to degrees, so 0.5236 becomes about 30.0.
-		AWorkSheet.Cells[Row, ++num] = CylDirAndCirNormAngle * 180.0 / Math.PI;
-		AWorkSheet.Cells[Row, ++num] = CylDirAndCirDist;
-		AWorkSheet.Cells[Row, ++num] = CylDirAndCirCenterDist;
+		AWorkSheet.Cells[Row, ++col] = CylDirAndCirNormAngle * 180.0 / Math.PI;
+		AWorkSheet.Cells[Row, ++col] = CylDirAndCirDist;
+		AWorkSheet.Cells[Row, ++col] = CylDirAndCirCenterDist;
 		// A value below -0.1 means "not applicable" and is written as "'/". The leading apostrophe
 		// makes Excel keep the slash as text. The limit sits below zero so that small negative
 		// rounding noise near 0 is still written as a number.
-		double num2 = -0.1;
-		if (RingCrsRadius < num2)
+		double notApplicableBelow = -0.1;
+		if (RingCrsRadius < notApplicableBelow)
 		{
-			AWorkSheet.Cells[Row, ++num] = "'/";
+			AWorkSheet.Cells[Row, ++col] = "'/";
 		}
 		else
 		{
-			AWorkSheet.Cells[Row, ++num] = RingCrsRadius;
+			AWorkSheet.Cells[Row, ++col] = RingCrsRadius;
 		}
-		if (CylinderCrsRadiue < num2)
+		if (CylinderCrsRadius < notApplicableBelow)
 		{
-			AWorkSheet.Cells[Row, ++num] = "'/";
+			AWorkSheet.Cells[Row, ++col] = "'/";
 		}
 		else
 		{
-			AWorkSheet.Cells[Row, ++num] = CylinderCrsRadiue;
+			AWorkSheet.Cells[Row, ++col] = CylinderCrsRadius;
 		}
 		// These three columns have no "not applicable" check and are always written as numbers.
-		AWorkSheet.Cells[Row, ++num] = RingPathRadius;
-		AWorkSheet.Cells[Row, ++num] = tubePartCrsWidth;
-		AWorkSheet.Cells[Row, ++num] = tubePartCrsHeight;
-		if (boolPartCrsWidth < num2)
+		AWorkSheet.Cells[Row, ++col] = RingPathRadius;
+		AWorkSheet.Cells[Row, ++col] = tubePartCrsWidth;
+		AWorkSheet.Cells[Row, ++col] = tubePartCrsHeight;
+		if (boolPartCrsWidth < notApplicableBelow)
 		{
-			AWorkSheet.Cells[Row, ++num] = "'/";
+			AWorkSheet.Cells[Row, ++col] = "'/";
 		}
 		else
 		{
-			AWorkSheet.Cells[Row, ++num] = boolPartCrsWidth;
+			AWorkSheet.Cells[Row, ++col] = boolPartCrsWidth;
 		}
-		if (boolPartCrsHeight < num2)
+		if (boolPartCrsHeight < notApplicableBelow)
 		{
-			AWorkSheet.Cells[Row, ++num] = "'/";
+			AWorkSheet.Cells[Row, ++col] = "'/";
 		}
 		else
 		{
-			AWorkSheet.Cells[Row, ++num] = boolPartCrsHeight;
+			AWorkSheet.Cells[Row, ++col] = boolPartCrsHeight;
 		}
 	}
 }
@@ -128,9 +124,9 @@ internal class CylinderRingBoolInfo
 		AllData = new List<TRingBoolData>();
 	}
 
-	public void AddData(string ACylinderName, string ARingBoolName, double ACylDirAndCirNormAngle, double ACylDirAndCirDist, double ACylDirAndCirCenterDist, double ARingCrsRadius, double ACylinderCrsRadiue, double ARingPathRadius, double AtubePartCrsWidth, double AtubePartCrsHeight, double AboolPartCrsWidth, double AboolPartCrsHeight)
+	public void AddData(string ACylinderName, string ARingBoolName, double ACylDirAndCirNormAngle, double ACylDirAndCirDist, double ACylDirAndCirCenterDist, double ARingCrsRadius, double ACylinderCrsRadius, double ARingPathRadius, double AtubePartCrsWidth, double AtubePartCrsHeight, double AboolPartCrsWidth, double AboolPartCrsHeight)
 	{
-		TRingBoolData item = new TRingBoolData(ACylinderName, ARingBoolName, ACylDirAndCirNormAngle, ACylDirAndCirDist, ACylDirAndCirCenterDist, ARingCrsRadius, ACylinderCrsRadiue, ARingPathRadius, AtubePartCrsWidth, AtubePartCrsHeight, AboolPartCrsWidth, AboolPartCrsHeight);
+		TRingBoolData item = new TRingBoolData(ACylinderName, ARingBoolName, ACylDirAndCirNormAngle, ACylDirAndCirDist, ACylDirAndCirCenterDist, ARingCrsRadius, ACylinderCrsRadius, ARingPathRadius, AtubePartCrsWidth, AtubePartCrsHeight, AboolPartCrsWidth, AboolPartCrsHeight);
 		AllData.Add(item);
 	}
 
@@ -140,8 +136,7 @@ internal class CylinderRingBoolInfo
 	/// </summary>
 	public void ExportExcel(string OutCsvName)
 	{
-		Type typeFromCLSID = Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
-		Application application = (Application)Activator.CreateInstance(typeFromCLSID);
+		Application application = (Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
 		// If no application instance is obtained, the method returns and writes nothing.
 		if (application == null)
 		{
@@ -151,7 +146,7 @@ internal class CylinderRingBoolInfo
 		Workbooks workbooks = application.Workbooks;
 		Workbook workbook;
 		Worksheet worksheet;
-		int num;
+		int row;
 		if (!File.Exists(OutCsvName))
 		{
 			workbook = workbooks.Add(XlWBATemplate.xlWBATWorksheet);
@@ -172,7 +167,7 @@ internal class CylinderRingBoolInfo
 			worksheet.Cells[1, 13] = "支管截面高";
 			// The header occupies row 1, so the pre-increment in the loop puts the first data row
 			// at 2.
-			num = 1;
+			row = 1;
 		}
 		else
 		{
@@ -180,12 +175,11 @@ internal class CylinderRingBoolInfo
 			worksheet = (Worksheet)workbook.Worksheets[1];
 			// Appending starts after UsedRange's row count. With the header in row 1 and 4 data
 			// rows, the count is 5 and the next row is 6.
-			num = worksheet.UsedRange.Rows.Count;
+			row = worksheet.UsedRange.Rows.Count;
 		}
 		for (int i = 0; i < AllData.Count; i++)
 		{
-			TRingBoolData tRingBoolData = AllData[i];
-			tRingBoolData.WriteWorkSheet(worksheet, ++num, 1, FileName);
+			AllData[i].WriteWorkSheet(worksheet, ++row, 1, FileName);
 		}
 		// The file is tested again here. It is still absent only when the new-workbook branch ran,
 		// so that workbook is written to the path with SaveCopyAs; an opened one is saved in

@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using Excel = Microsoft.Office.Interop.Excel;
 using Missing = System.Reflection.Missing;
-// Marshal.GetTypeFromCLSID hands on to Type.GetTypeFromCLSID; Mono implements only the latter.
-using Runtime = System.Type;
 using System.Data;
 using System.Runtime.InteropServices;
 
@@ -167,7 +165,7 @@ namespace TeklaForm
                 // Creates Excel through COM by class id. The result is null when the object is not
                 // an Excel.Application, and the method then stops without writing anything.
                 excelApplication
-                       = Activator.CreateInstance(Runtime.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
+                       = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
                 if (excelApplication == null)
                 {
                     return;
@@ -316,7 +314,7 @@ namespace TeklaForm
                 }
 
                 // 创建对象
-                excelApplication = Activator.CreateInstance(Runtime.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
+                excelApplication = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
 
                 if (excelApplication == null)
                 {
@@ -398,7 +396,7 @@ namespace TeklaForm
             try
             {
                 excelApplication
-                       = Activator.CreateInstance(Runtime.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
+                       = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Excel.Application;
                 if (excelApplication == null)
                 {
                     return;

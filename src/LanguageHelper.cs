@@ -28,7 +28,7 @@ namespace TeklaForm
                 ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(formtype);
                 // "$this" is the resource key for the form's own properties, such as its title.
                 resources.ApplyResources(form, "$this");
-                AppLang((Control)form, resources);
+                AppLang(form, resources);
             }
         }
 

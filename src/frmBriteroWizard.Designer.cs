@@ -79,7 +79,7 @@ namespace TeklaForm
 			this.btnExport.TabIndex = 8;
 			this.btnExport.Text = "导出";
 			this.btnExport.UseVisualStyleBackColor = true;
-			this.btnExport.Click += new System.EventHandler(this.button9_Click);
+			this.btnExport.Click += new System.EventHandler(this.btnExport_Click);
 			// 
 			// lblStatus
 			// 

@@ -60,8 +60,8 @@ namespace TeklaForm
 	        // becomes "2023". A version string shorter than four characters would make Substring
 	        // throw.
 	        GlobalStrs.TeklaVersion = TeklaStructuresInfo.GetCurrentProgramVersion().Substring(0, 4);
-	        this.Text = "BriteroWizard v1.5.4 Tekla" + GlobalStrs.TeklaVersion;
-	        lblVersionInfo.Text = String.Format(LocaleStrs.SVersionInfo, "v1.5.4");
+	        this.Text = "BriteroWizard " + GlobalStrs.PRODUCT_VERSION + " Tekla" + GlobalStrs.TeklaVersion;
+	        lblVersionInfo.Text = String.Format(LocaleStrs.SVersionInfo, GlobalStrs.PRODUCT_VERSION);
             lblReleaseInfo.Text = String.Format(LocaleStrs.SReleaseInfo,GlobalStrs.ReleaseDate);
             AdjustFrame();
         }
@@ -213,7 +213,7 @@ namespace TeklaForm
         /// The folder is checked before anything is written, so the export and its Excel reports
         /// never go to a path that does not exist.
         /// </summary>
-        private void button9_Click(object sender, EventArgs e)
+        private void btnExport_Click(object sender, EventArgs e)
         {
             string path = txtPath.Text;
             if (!IsFolder(path))
@@ -325,11 +325,11 @@ namespace TeklaForm
                 // workbook keeps the rows exactly as they were entered. The merge also runs after
                 // RemoveEmpty, so blank rows never take part in it.
                 CombineSameTerms(partExcelInfo.PartTable, partExcelInfo.Type);
-                int iifcCount = 0;
+                int ifcCount = 0;
                 for (int i = 0; i < partExcelInfo.PartTable.Rows.Count; i++)
                 {
                     string errorStr;
-                    int partNum = GetCountFromString(partExcelInfo.PartTable.Rows[i][LocaleStrs.SCount] as string, out errorStr);
+                    int count = GetCountFromString(partExcelInfo.PartTable.Rows[i][LocaleStrs.SCount] as string, out errorStr);
                     string partPos;
                     string assemblyPos;
                     BinaryFilterExpressionCollection expressions = FiltrateParts(partExcelInfo, i, out partPos, out assemblyPos);
@@ -339,7 +339,7 @@ namespace TeklaForm
                     // because the filter compares whole values with IS_EQUAL.
                     if (HasWildCard(partPos) || HasWildCard(assemblyPos))
                     {
-                        errorPart = new ExcelInfo(partNum, @"/", partPos, assemblyPos, LocaleStrs.SInvalidCharInNumError, FileExtension.FENone);
+                        errorPart = new ExcelInfo(count, @"/", partPos, assemblyPos, LocaleStrs.SInvalidCharInNumError, FileExtension.FENone);
                         partInfoList.Add(errorPart);
                         errorCount++;
                         continue;
@@ -347,7 +347,7 @@ namespace TeklaForm
                     ModelObjectEnumerator modelObjectEnumerator = new Model().GetModelObjectSelector().GetObjectsByFilter(expressions);
                     if (modelObjectEnumerator.GetSize() == 0)
                     {
-                        errorPart = new ExcelInfo(partNum, @"/", partPos, assemblyPos, LocaleStrs.SCannotFindPartError, FileExtension.FENone);
+                        errorPart = new ExcelInfo(count, @"/", partPos, assemblyPos, LocaleStrs.SCannotFindPartError, FileExtension.FENone);
                         partInfoList.Add(errorPart);
                         errorCount++;
                         continue;
@@ -393,23 +393,23 @@ namespace TeklaForm
                         {
 	                        actualExtension = FileExtension.FEIFC;
                         }
-                        string TeklaActualExtension;
-                        teklaConvert.GetFile(currentPart, fileName, partNum, actualExtension, out TeklaActualExtension);
+                        string convertDesc;
+                        teklaConvert.GetFile(currentPart, fileName, count, actualExtension, out convertDesc);
 
                         // The sorter's note and the converter's note are joined as
                         // "sorter;converter". An empty part is left out, so no stray ";" appears.
-                        if (TeklaActualExtension != "")
+                        if (convertDesc != "")
                         {
                             if (outputDesc != "")
                             {
                                 outputDesc = outputDesc + ";";
                             }
 
-                            TeklaActualExtension = outputDesc + TeklaActualExtension;
+                            convertDesc = outputDesc + convertDesc;
                         }
                         else
                         {
-                            TeklaActualExtension = outputDesc;
+                            convertDesc = outputDesc;
                         }
 
 
@@ -418,19 +418,19 @@ namespace TeklaForm
                         // note.
                         if (actualExtension == FileExtension.FEIFC)
                         {
-	                        iifcCount++;
+	                        ifcCount++;
                         }
-                        else if (actualExtension == FileExtension.FET2T && TeklaActualExtension != "")
+                        else if (actualExtension == FileExtension.FET2T && convertDesc != "")
                         {
                             HasUnExportFeature = true;
                         }
                         if (errorStr != "")
                         {
-                            errorPart = new ExcelInfo(partNum, fileName, partPos, assemblyPos, errorStr + @";" + TeklaActualExtension, actualExtension);
+                            errorPart = new ExcelInfo(count, fileName, partPos, assemblyPos, errorStr + @";" + convertDesc, actualExtension);
                         }
                         else
                         {
-                            errorPart = new ExcelInfo(partNum, fileName, partPos, assemblyPos, TeklaActualExtension, actualExtension);
+                            errorPart = new ExcelInfo(count, fileName, partPos, assemblyPos, convertDesc, actualExtension);
                         }
                         // A row whose extension is FENone is counted as an error and gets "/" as
                         // its file name in the report.
@@ -455,7 +455,7 @@ namespace TeklaForm
                 // from different runs do not overwrite each other.
                 string outExcelPath = @"\Tekla" + GlobalStrs.TeklaVersion + String.Format(LocaleStrs.SResultExcelFileName,$"{DateTime.Now:yyyyMMddHHmmss}");
                 ExcelExporter.ExportExcel(partInfoList, System.IO.Path.GetFullPath(outPath + outExcelPath), partExcelInfo.Type);
-                lblStatus.Text = GetlblStatusHintText(HasUnExportFeature, partCount, errorCount, iifcCount);
+                lblStatus.Text = GetlblStatusHintText(HasUnExportFeature, partCount, errorCount, ifcCount);
             }
             catch (Exception ex)
             {
@@ -494,12 +494,11 @@ namespace TeklaForm
                 Tekla.Structures.Filtering.Categories.PartFilterExpressions.PositionNumber partNumFilter = new Tekla.Structures.Filtering.Categories.PartFilterExpressions.PositionNumber();
                 StringConstantFilterExpression partNumValueFilter = new StringConstantFilterExpression(partPos);
                 BinaryFilterExpression partNumExpression = new BinaryFilterExpression(partNumFilter, StringOperatorType.IS_EQUAL, partNumValueFilter);
-                BinaryFilterExpressionCollection binTypeAndPartNum = new BinaryFilterExpressionCollection
+                binCollection = new BinaryFilterExpressionCollection
                 {
                     new BinaryFilterExpressionItem(typeExpression, BinaryFilterOperatorType.LOGICAL_AND),
                     new BinaryFilterExpressionItem(partNumExpression)
                 };
-                binCollection = binTypeAndPartNum;
             }
             else if (partExcelInfo.Type == PartInfoType.AssemblyNum)
             {
@@ -513,13 +512,12 @@ namespace TeklaForm
                 BinaryFilterExpression assemblyNumExpression = new BinaryFilterExpression(assemblyNumFilter, StringOperatorType.IS_EQUAL, assemblyNumValueFilter);
                 BinaryFilterExpression primaryPartExpression = new BinaryFilterExpression(primaryPartfilter, StringOperatorType.IS_EQUAL, primaryPartValueFilter);
                 // Assembly rows are limited to the main part, so each assembly matches one part.
-                BinaryFilterExpressionCollection binTypeAndAssylyCollection = new BinaryFilterExpressionCollection
+                binCollection = new BinaryFilterExpressionCollection
                 {
                     new BinaryFilterExpressionItem(typeExpression, BinaryFilterOperatorType.LOGICAL_AND),
                     new BinaryFilterExpressionItem(assemblyNumExpression, BinaryFilterOperatorType.LOGICAL_AND),
                     new BinaryFilterExpressionItem(primaryPartExpression)
                 };
-                binCollection = binTypeAndAssylyCollection;
             }
             else if (partExcelInfo.Type == PartInfoType.PartNumAndAssemblyNum)
             {
@@ -534,13 +532,12 @@ namespace TeklaForm
                 StringConstantFilterExpression assemblyNumValueFilter = new StringConstantFilterExpression(assemblyPos);
                 BinaryFilterExpression assemblyNumExpression = new BinaryFilterExpression(assemblyNumFilter, StringOperatorType.IS_EQUAL, assemblyNumValueFilter);
 
-                BinaryFilterExpressionCollection binTypeAndBothCollection = new BinaryFilterExpressionCollection
+                binCollection = new BinaryFilterExpressionCollection
                 {
                     new BinaryFilterExpressionItem(typeExpression, BinaryFilterOperatorType.LOGICAL_AND),
                     new BinaryFilterExpressionItem(assemblyNumExpression, BinaryFilterOperatorType.LOGICAL_AND),
                     new BinaryFilterExpressionItem(partNumExpression)
                 };
-                binCollection = binTypeAndBothCollection;
             }
             else
             {
@@ -558,7 +555,7 @@ namespace TeklaForm
         /// </summary>
         private string AddSerialNumber(string partPos, DataTable dt, int currentRowIdx)
         {
-            int afterDupicateCount = 0;
+            int afterDuplicateCount = 0;
             int beforeDuplicateCount = 0;
             int i;
             PartExcelInfo partExcelInfo = GetPartExcel();
@@ -573,10 +570,10 @@ namespace TeklaForm
             {
                 if ((partExcelInfo.PartTable.Rows[currentRowIdx][LocaleStrs.SPartNum] as string).CompareTo(partExcelInfo.PartTable.Rows[i][LocaleStrs.SPartNum] as string) == 0)
                 {
-                    afterDupicateCount++;
+                    afterDuplicateCount++;
                 }
             }
-            if (afterDupicateCount + beforeDuplicateCount > 0)
+            if (afterDuplicateCount + beforeDuplicateCount > 0)
             {
                 return partPos + @"-" + (beforeDuplicateCount + 1);
             }
@@ -670,7 +667,6 @@ namespace TeklaForm
 	        // invalid, the kept row's count becomes "-".
 	        for (int i = table.Rows.Count - 1; i > -1; i--)
 	        {
-		        bool combinedFlag = false;
 		        for (int j = 0; j < i; j++)
 		        {
 			        if (String.Compare(table.Rows[i][columnName] as string, table.Rows[j][columnName] as string) == 0)
@@ -688,7 +684,6 @@ namespace TeklaForm
 					        table.Rows[j][LocaleStrs.SCount] = "-";
 				        }
 				        table.Rows.RemoveAt(i);
-				        combinedFlag = true;
 				        break;
 			        }
 		        }
@@ -703,7 +698,6 @@ namespace TeklaForm
 	        // rows that have not been visited yet.
 	        for (int i = table.Rows.Count - 1; i > -1; i--)
 	        {
-		        bool combinedFlag = false;
 		        for (int j = 0; j < i; j++)
 		        {
 			        if (String.Compare(table.Rows[i][columnName1] as string, table.Rows[j][columnName1] as string) == 0)
@@ -723,7 +717,6 @@ namespace TeklaForm
 						        table.Rows[j][LocaleStrs.SCount] = "-";
 					        }
 					        table.Rows.RemoveAt(i);
-					        combinedFlag = true;
 					        break;
 				        }
 			        }
@@ -890,23 +883,23 @@ namespace TeklaForm
 			sw.Start();
             try
             {
-                ExportFileDict fileDict1 = new ExportFileDict();
-                ExportFileDict fileDict2 = new ExportFileDict();
-                ExportFileDict fileDict3 = new ExportFileDict();
-                ExportFileDict fileDict4 = new ExportFileDict();
+                ExportFileDict t2tFileDict = new ExportFileDict();
+                ExportFileDict x2tFileDict = new ExportFileDict();
+                ExportFileDict ifcFileDict = new ExportFileDict();
+                ExportFileDict failedFileDict = new ExportFileDict();
 
                 if (GetFormat() == FileFormat.Tekla2FACut)
                 {
-	                fileDict1.AddTitleStr(LocaleStrs.SExportT2F);
+	                t2tFileDict.AddTitleStr(LocaleStrs.SExportT2F);
                 }
                 else
                 {
-	                fileDict1.AddTitleStr(LocaleStrs.SExportT2T);
+	                t2tFileDict.AddTitleStr(LocaleStrs.SExportT2T);
                 }
-                fileDict2.AddTitleStr(LocaleStrs.SExportX2T);
-                fileDict3.AddTitleStr(LocaleStrs.SExportIFC);
-                fileDict3.AddTitleStr(LocaleStrs.SExportIFCNoCountInfo);
-                fileDict4.AddTitleStr(LocaleStrs.SExportFailed);
+                x2tFileDict.AddTitleStr(LocaleStrs.SExportX2T);
+                ifcFileDict.AddTitleStr(LocaleStrs.SExportIFC);
+                ifcFileDict.AddTitleStr(LocaleStrs.SExportIFCNoCountInfo);
+                failedFileDict.AddTitleStr(LocaleStrs.SExportFailed);
 
                 List<Part> partList = new List<Part>();
                 ModelObjectEnumerator modelObjectEnumerator = new TSMUI.ModelObjectSelector().GetSelectedObjects();
@@ -929,7 +922,7 @@ namespace TeklaForm
 	                }
 	                else
 	                {
-		                ExcelExporter.AddToDictionary(fileDict4.FileDict, LocaleStrs.SNonPartTypeError, LocaleStrs.SUnknownTypeError);
+		                ExcelExporter.AddToDictionary(failedFileDict.FileDict, LocaleStrs.SNonPartTypeError, LocaleStrs.SUnknownTypeError);
 	                }
                 }
                 modelObjectEnumerator = null;
@@ -977,31 +970,31 @@ namespace TeklaForm
                     }
                 }
 
-                ExportParts(t2tDict, fileDict1, FileExtension.FET2T);
-                ExportParts(x2tDict, fileDict2, FileExtension.FEX2T);
-                ExportParts(ifcDict, fileDict3, FileExtension.FEIFC);
-                ExportParts(errorDict, fileDict4, FileExtension.FENone);
+                ExportParts(t2tDict, t2tFileDict, FileExtension.FET2T);
+                ExportParts(x2tDict, x2tFileDict, FileExtension.FEX2T);
+                ExportParts(ifcDict, ifcFileDict, FileExtension.FEIFC);
+                ExportParts(errorDict, failedFileDict, FileExtension.FENone);
 
                 sw.Stop();
                 // The elapsed time is converted to seconds. For example, 5,000,000 ticks at a
                 // frequency of 10,000,000 give 0.5.
-                decimal costTime = (decimal)sw.ElapsedTicks / (decimal)Stopwatch.Frequency;
+                decimal costTime = (decimal)sw.ElapsedTicks / Stopwatch.Frequency;
                 int partCount = 0;
                 int errorCount = 0;
                 bool HasUnExportFeature = false;
                 string outExcelPath = @"\Tekla" + GlobalStrs.TeklaVersion + String.Format(LocaleStrs.SResultExcelFileName, $"{DateTime.Now:yyyyMMddHHmmss}");
                 List<ExportFileDict> fileList = new List<ExportFileDict>()
                 {
-	                fileDict1, fileDict2, fileDict3, fileDict4
+	                t2tFileDict, x2tFileDict, ifcFileDict, failedFileDict
                 };
                 ExcelExporter.ExportExcel(fileList, System.IO.Path.GetFullPath(outPath + outExcelPath), costTime);
 
                 // Only T2T or F entries with a note mark unexported features. X2T and IFC entries
                 // never do.
-                foreach (string key in fileDict1.FileDict.Keys)
+                foreach (string key in t2tFileDict.FileDict.Keys)
                 {
-	                partCount += fileDict1.FileDict[key].Count;
-	                if (fileDict1.FileDict[key].Desc != "")
+	                partCount += t2tFileDict.FileDict[key].Count;
+	                if (t2tFileDict.FileDict[key].Desc != "")
 	                {
 		                HasUnExportFeature = true;
 	                }
@@ -1009,24 +1002,24 @@ namespace TeklaForm
 
                 int IFCCount = 0;
                 // IFCCount counts files, while partCount adds up the parts of every file.
-                foreach (string s in fileDict3.FileDict.Keys)
+                foreach (string s in ifcFileDict.FileDict.Keys)
                 {
-	                partCount += fileDict3.FileDict[s].Count;
+	                partCount += ifcFileDict.FileDict[s].Count;
 	                ++IFCCount;
                 }
 
-                foreach (string s in fileDict2.FileDict.Keys)
+                foreach (string s in x2tFileDict.FileDict.Keys)
                 {
-	                partCount += fileDict2.FileDict[s].Count;
+	                partCount += x2tFileDict.FileDict[s].Count;
                 }
 
                 // Errors are summed from the counts in the failed table, so one unknown-type entry
                 // counts as however many times it was added.
-                if (fileDict4.FileDict.Count > 0)
+                if (failedFileDict.FileDict.Count > 0)
                 {
-	                foreach (var s in fileDict4.FileDict.Keys)
+	                foreach (var s in failedFileDict.FileDict.Keys)
 	                {
-		                errorCount += fileDict4.FileDict[s].Count;
+		                errorCount += failedFileDict.FileDict[s].Count;
 	                }
                     
                 }
@@ -1309,7 +1302,7 @@ namespace TeklaForm
 	        LanguageHelper.SetDefaultLanguage(newLanguage);
 	        LanguageHelper.LoadLanguage(this, this.GetType());
             lblStatus.Text = "";
-	        lblVersionInfo.Text = String.Format(LocaleStrs.SVersionInfo, "v1.5.4");
+	        lblVersionInfo.Text = String.Format(LocaleStrs.SVersionInfo, GlobalStrs.PRODUCT_VERSION);
 	        lblReleaseInfo.Text = String.Format(LocaleStrs.SReleaseInfo,GlobalStrs.ReleaseDate);
             UpdateDescription();
             AdjustFrame();

@@ -191,20 +191,20 @@ namespace TeklaForm
 			{
 				if (booleans.Current is Fitting)
 				{
-					Plane Plane = (booleans.Current as Fitting).Plane;
+					Plane plane = (booleans.Current as Fitting).Plane;
 					TubeFitting tubeFitting = new TubeFitting();
-					tubeFitting.Origin.SetPos(Plane.Origin.X, Plane.Origin.Y, Plane.Origin.Z);
-					tubeFitting.Direction.SetPos(Plane.AxisX.X, Plane.AxisX.Y, Plane.AxisX.Z);
-					tubeFitting.Up.SetPos(Plane.AxisY.X, Plane.AxisY.Y, Plane.AxisY.Z);
+					tubeFitting.Origin.SetPos(plane.Origin.X, plane.Origin.Y, plane.Origin.Z);
+					tubeFitting.Direction.SetPos(plane.AxisX.X, plane.AxisX.Y, plane.AxisX.Z);
+					tubeFitting.Up.SetPos(plane.AxisY.X, plane.AxisY.Y, plane.AxisY.Z);
 					tubeBooleanParts.Fittings.Add(tubeFitting);
 				}
 				else if (booleans.Current is CutPlane)
 				{
-					Plane Plane2 = (booleans.Current as CutPlane).Plane;
+					Plane plane = (booleans.Current as CutPlane).Plane;
 					TubeCutPlane tubeCutPlane = new TubeCutPlane();
-					tubeCutPlane.Origin.SetPos(Plane2.Origin.X, Plane2.Origin.Y, Plane2.Origin.Z);
-					tubeCutPlane.Direction.SetPos(Plane2.AxisX.X, Plane2.AxisX.Y, Plane2.AxisX.Z);
-					tubeCutPlane.Up.SetPos(Plane2.AxisY.X, Plane2.AxisY.Y, Plane2.AxisY.Z);
+					tubeCutPlane.Origin.SetPos(plane.Origin.X, plane.Origin.Y, plane.Origin.Z);
+					tubeCutPlane.Direction.SetPos(plane.AxisX.X, plane.AxisX.Y, plane.AxisX.Z);
+					tubeCutPlane.Up.SetPos(plane.AxisY.X, plane.AxisY.Y, plane.AxisY.Z);
 					tubeBooleanParts.CutPlanes.Add(tubeCutPlane);
 				}
 				else if (booleans.Current is BooleanPart)
@@ -269,7 +269,7 @@ namespace TeklaForm
 			TubeAssembly tubeAssembly = new TubeAssembly();
 			HintStr = "";
 			string PartType = LocaleStrs.SWeldPart;
-			string SubAssemblyAssemblePos;
+			string subAssemblyHint;
 			Assembly assembly = myPart.GetAssembly();
 			ModelObject mainPart = assembly.GetMainPart();
 			if (mainPart is Part)
@@ -308,8 +308,7 @@ namespace TeklaForm
 				}
 				if (ExtensionCache == extSorter.CheckPart(secPart, ExtensionCache, CheckedPartType.CPTPartInAssembly))
 				{					
-					TubeWeldPart tubeWeldPart11 = GetTubeWeldPart(secPart, PartType);
-					tubeAssembly.SecondaryParts.Add(tubeWeldPart11);
+					tubeAssembly.SecondaryParts.Add(GetTubeWeldPart(secPart, PartType));
 				}
 				else
 				{
@@ -320,8 +319,8 @@ namespace TeklaForm
 			{
 				// Parts from nested sub-assemblies are flattened into the secondary list. If any
 				// level lost a part, the hint is reported here.
-				List<TubeWeldPart> weldParts = GetTubePartsInAssembly(myAssembly, out SubAssemblyAssemblePos);
-				if (SubAssemblyAssemblePos != "")
+				List<TubeWeldPart> weldParts = GetTubePartsInAssembly(myAssembly, out subAssemblyHint);
+				if (subAssemblyHint != "")
 				{
 					HintStr = LocaleStrs.SAssemblyPartMissingHint;
 				}
@@ -369,19 +368,18 @@ namespace TeklaForm
 			{
 				if (ExtensionCache == extSorter.CheckPart(secPart, ExtensionCache, CheckedPartType.CPTPartInAssembly))
 				{					
-					TubeWeldPart tubeWeldPart2 = GetTubeWeldPart(secPart, PartType);
-					tubeWeldParts.Add(tubeWeldPart2);
+					tubeWeldParts.Add(GetTubeWeldPart(secPart, PartType));
 				}
 				else
 				{
 					HintStr = LocaleStrs.SAssemblyPartMissingHint;
 				}
 			}
-			string SubAssemblyAssemblePos;
-			foreach (Assembly myAssembly2 in myAssembly.GetSubAssemblies())
+			string subAssemblyHint;
+			foreach (Assembly subAssembly in myAssembly.GetSubAssemblies())
 			{
-				List<TubeWeldPart> weldParts = GetTubePartsInAssembly(myAssembly2, out SubAssemblyAssemblePos);
-				if (SubAssemblyAssemblePos != "")
+				List<TubeWeldPart> weldParts = GetTubePartsInAssembly(subAssembly, out subAssemblyHint);
+				if (subAssemblyHint != "")
 				{
 					HintStr = LocaleStrs.SAssemblyPartMissingHint;
 				}
@@ -425,14 +423,14 @@ namespace TeklaForm
 				}
 				foreach (List<CrossSectionPoint> innerSurface in crossSection.InnerSurfaces)
 				{
-					List<TubeCrossSectionPoint> InnerSurface = new List<TubeCrossSectionPoint>();
-					tubeCrossSection.InnerSurfaces.Add(InnerSurface);
-					foreach (CrossSectionPoint rawPoints in innerSurface)
+					List<TubeCrossSectionPoint> tubeInnerSurface = new List<TubeCrossSectionPoint>();
+					tubeCrossSection.InnerSurfaces.Add(tubeInnerSurface);
+					foreach (CrossSectionPoint crossSectionPoint in innerSurface)
 					{
-						TubeCrossSectionPoint tubeCrossSectionPoint2 = new TubeCrossSectionPoint();
-						tubeCrossSectionPoint2.X = rawPoints.X;
-						tubeCrossSectionPoint2.Y = rawPoints.Y;
-						InnerSurface.Add(tubeCrossSectionPoint2);
+						TubeCrossSectionPoint tubeCrossSectionPoint = new TubeCrossSectionPoint();
+						tubeCrossSectionPoint.X = crossSectionPoint.X;
+						tubeCrossSectionPoint.Y = crossSectionPoint.Y;
+						tubeInnerSurface.Add(tubeCrossSectionPoint);
 					}
 				}
 			}
@@ -610,19 +608,19 @@ namespace TeklaForm
 			}            
 			tubePart.Name = myPart.Name;
 			string reportStr = "";
-			double ReportNum = 0.0;
-			double ReportNum2 = 0.0;
-			double ReportNum3 = 0.0;
+			double weight = 0.0;
+			double weightGross = 0.0;
+			double weightNet = 0.0;
 			myPart.GetReportProperty("PART_POS", ref reportStr);
 			tubePart.PartPos = reportStr;
 			myPart.GetReportProperty("ASSEMBLY_POS", ref reportStr);
 			tubePart.AssemblyPos = reportStr;
-			myPart.GetReportProperty("WEIGHT", ref ReportNum);
-			tubePart.Weight = ReportNum;
-			myPart.GetReportProperty("WEIGHT_GROSS", ref ReportNum2);
-			tubePart.Weight_Gross = ReportNum2;
-			myPart.GetReportProperty("WEIGHT_NET", ref ReportNum3);
-			tubePart.Weight_Net = ReportNum3;
+			myPart.GetReportProperty("WEIGHT", ref weight);
+			tubePart.Weight = weight;
+			myPart.GetReportProperty("WEIGHT_GROSS", ref weightGross);
+			tubePart.Weight_Gross = weightGross;
+			myPart.GetReportProperty("WEIGHT_NET", ref weightNet);
+			tubePart.Weight_Net = weightNet;
 			tubePart.Material = myPart.Material.MaterialString;
 			tubePart.CrossSection = GetCrossSection(myPart);
 			CoordinateSystem coordinateSystem = myPart.GetCoordinateSystem();
@@ -711,10 +709,10 @@ namespace TeklaForm
 		/// </summary>
 		private string GetExtractFileNameNoExt(string profileName, string fileName)
 		{
-			string CuExt = profileName;
+			string profileDir = profileName;
 			NamingTool namingTool = new NamingTool(IncludingAssemblyNum, ExportingWeldInfo, ClassifyingProfile, ExportPath);
-			NamingTool.AdjustFileName(ref CuExt);
-			return namingTool.GetZipDir(CuExt, ExportPath + "\\") + fileName;
+			NamingTool.AdjustFileName(ref profileDir);
+			return namingTool.GetZipDir(profileDir, ExportPath + "\\") + fileName;
 		}
 
 		public TubePart ExportXMLFile(Part selPart, string fileName, int count, out string partInfo, string extStr)
@@ -723,7 +721,7 @@ namespace TeklaForm
 			// Each export starts at the base file version with no feature names;
 			// TryUpdateCurFileVersion can only raise the version while the part, its cuts, bolts
 			// and assembly are collected, so "FileVer" is written after collection has finished.
-			CurrentFileVersion = 65536;
+			CurrentFileVersion = GlobalStrs.FILE_VERSION;
 			VersionStrs = new List<string>();
 			HintList.Clear();
 			if (selPart.DeformingData.Shortening != 0.0)
@@ -753,7 +751,7 @@ namespace TeklaForm
 				xmlTextWriter.WriteAttributeString("Count", count.ToString());
 				// The date written into the file comes from the local clock.
 				xmlTextWriter.WriteAttributeString("Time", string.Format("{0:yyyy-MM-dd}", DateTime.Now));
-				xmlTextWriter.WriteElementString("Version", "v1.5.4");
+				xmlTextWriter.WriteElementString("Version", GlobalStrs.PRODUCT_VERSION);
 				xmlTextWriter.WriteElementString("FileVer", CurrentFileVersion.ToString());
 				xmlTextWriter.WriteStartElement("VersionStrs");
 				xmlTextWriter.WriteAttributeString("Count", VersionStrs.Count.ToString());
@@ -850,7 +848,7 @@ namespace TeklaForm
 			// Stored before exporting, because assembly parts are kept only when they check to
 			// this same extension.
 			ExtensionCache = ext;
-			string CuExt = GetExtractFileNameNoExt(selPart.Profile.ProfileString, fileName);
+			string fileNameNoExt = GetExtractFileNameNoExt(selPart.Profile.ProfileString, fileName);
 			switch (ExtensionCache)
 			{
 			case FileExtension.FET2T:
@@ -860,7 +858,7 @@ namespace TeklaForm
 				ExportX2T(selPart, fileName, count, out partInfo);
 				break;
 			case FileExtension.FEIFC:
-				ExportIFC(selPart, CuExt);
+				ExportIFC(selPart, fileNameNoExt);
 				break;
 			}
 			return ExtensionCache;

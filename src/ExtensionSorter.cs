@@ -514,31 +514,31 @@ namespace TeklaForm
             // Checking starts from FET2T, the least restrictive value, and each check can only
             // lower it.
             if (selPart == null) return FileExtension.FENone;
-            FileExtension Profile = FileExtension.FET2T;
+            FileExtension ext = FileExtension.FET2T;
             
             try
             {
                 //Check the type of selected part
-                Profile = CheckPart(selPart, Profile, CheckedPartType.CPTMainPart);
+                ext = CheckPart(selPart, ext, CheckedPartType.CPTMainPart);
 
                 //Boolean features are checked in CheckPart
                 string BoltErrorStr;
-                Profile = CheckBolts(selPart, Profile, out BoltErrorStr);
+                ext = CheckBolts(selPart, ext, out BoltErrorStr);
                 
             }
             catch 
             {
                 // Any exception during the checks leaves a partial result. A T2T export that still
                 // had some format falls back to IFC, and every other case gives FENone.
-                if (ExportFileFormat == FileFormat.Tekla2TubesT && Profile != FileExtension.FENone) //Only T2T can cross over to IFC
+                if (ExportFileFormat == FileFormat.Tekla2TubesT && ext != FileExtension.FENone) //Only T2T can cross over to IFC
                     return FileExtension.FEIFC;
                 else
                     return FileExtension.FENone;
             }
 
             //T2FACut has maximum limit of 2T
-            if (ExportFileFormat == FileFormat.Tekla2FACut && Profile != FileExtension.FET2T) return FileExtension.FENone;
-            return Profile;
+            if (ExportFileFormat == FileFormat.Tekla2FACut && ext != FileExtension.FET2T) return FileExtension.FENone;
+            return ext;
         }
 
         //Returns exported file extension
@@ -614,12 +614,12 @@ namespace TeklaForm
         {
             //Used for recursion call
             ModelObjectEnumerator BoolEnum = myPart.GetBooleans();
-            FileExtension newProfile = oriExt;
+            FileExtension newExt = oriExt;
 
             ExportRemarkType remarkType;
             //Check boolean status at the beginning
             if (HasBoolCut(myPart, out remarkType) && (partType == CheckedPartType.CPTPartInAssembly || partType == CheckedPartType.CPTBooleanPartInAssembly)) 
-                newProfile = UpdateValidExtension(newProfile, FileExtension.FEX2T, remarkType, partType);
+                newExt = UpdateValidExtension(newExt, FileExtension.FEX2T, remarkType, partType);
 
 
             //Loop through all attached boolean features
@@ -635,15 +635,15 @@ namespace TeklaForm
                         {
                             // Adding material to the main part rules out every format. Returning
                             // at once is enough because no later check can go below FENone.
-                            newProfile = UpdateValidExtension(newProfile, FileExtension.FENone, ExportRemarkType.ERTHasBooleanAdd, partType);
+                            newExt = UpdateValidExtension(newExt, FileExtension.FENone, ExportRemarkType.ERTHasBooleanAdd, partType);
                             return FileExtension.FENone;
                         }
                         else if (partType == CheckedPartType.CPTBoltedPart)
                             //BooleanPart.BooleanTypeEnum "Add" is invalid for boolean parts while allowed for bolted parts
-                            newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, ExportRemarkType.ERTHasBooleanAdd, partType);
+                            newExt = UpdateValidExtension(newExt, FileExtension.FEIFC, ExportRemarkType.ERTHasBooleanAdd, partType);
                         else
                             //BooleanPart.BooleanTypeEnum "Add" is invalid for strictly boolean parts
-                            newProfile = UpdateValidExtension(newProfile, FileExtension.FEX2T, ExportRemarkType.ERTHasBooleanAdd, partType);
+                            newExt = UpdateValidExtension(newExt, FileExtension.FEX2T, ExportRemarkType.ERTHasBooleanAdd, partType);
                     }
 
 
@@ -655,12 +655,12 @@ namespace TeklaForm
                     if (OpPart != null && HasBoolCut(OpPart, out operativeRemarkType))
                     {
                         if (partType == CheckedPartType.CPTBoltedPart)
-                            newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, operativeRemarkType, partType);
+                            newExt = UpdateValidExtension(newExt, FileExtension.FEIFC, operativeRemarkType, partType);
                         else
-                            newProfile = UpdateValidExtension(newProfile, FileExtension.FEX2T, operativeRemarkType, partType);
+                            newExt = UpdateValidExtension(newExt, FileExtension.FEX2T, operativeRemarkType, partType);
 
                         //BooleanPartType order: BTBoolean(MainPart)->BTBooleanBolt(BoltedPart)->BTBooleanAssembly(PartInAssembly) order
-                        newProfile = CheckBooleanParts(OpPart, newProfile, GetBooleanPartType(partType));
+                        newExt = CheckBooleanParts(OpPart, newExt, GetBooleanPartType(partType));
                     }
 
                     // A null operative part cannot have its profile read, so it is recorded as an
@@ -671,14 +671,14 @@ namespace TeklaForm
                         string ErrorStr;
                         if (!IsValidSteel(OpPart, false, out ErrorStr))
                         {
-                            CheckedPartType btProfile = GetBooleanPartType(partType);
+                            CheckedPartType booleanPartType = GetBooleanPartType(partType);
 
                             //Boolean part with invalid profile is supported by IFC already, instead of T2T/X2T
-                            newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, ExportRemarkType.ERTUnrecognizedProfile, btProfile);
-                            if (UnrecognizedProfileCache.ContainsKey(btProfile))
-                                UnrecognizedProfileCache[btProfile] = ErrorStr;
+                            newExt = UpdateValidExtension(newExt, FileExtension.FEIFC, ExportRemarkType.ERTUnrecognizedProfile, booleanPartType);
+                            if (UnrecognizedProfileCache.ContainsKey(booleanPartType))
+                                UnrecognizedProfileCache[booleanPartType] = ErrorStr;
                             else
-                                UnrecognizedProfileCache.Add(btProfile, ErrorStr);
+                                UnrecognizedProfileCache.Add(booleanPartType, ErrorStr);
                         }
 
                         //Bent polybeam with arc point chamfer is not supported
@@ -694,7 +694,7 @@ namespace TeklaForm
                                         // One arc-point chamfer on a bent polybeam operative part
                                         // rules out every format, so the loop stops at the first
                                         // one found.
-                                        newProfile = UpdateValidExtension(newProfile, FileExtension.FENone, ExportRemarkType.ERTHasBentPolyBeamBoolean, partType);
+                                        newExt = UpdateValidExtension(newExt, FileExtension.FENone, ExportRemarkType.ERTHasBentPolyBeamBoolean, partType);
                                         return FileExtension.FENone;
                                     }
                                 }
@@ -705,22 +705,22 @@ namespace TeklaForm
                         ExportRemarkType objRemarkType;
                         if (!CheckTubePart(OpPart, out objRemarkType))
                         {
-                            newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, objRemarkType, partType);
+                            newExt = UpdateValidExtension(newExt, FileExtension.FEIFC, objRemarkType, partType);
                         }
                     }
                     else
                     {
                         //Undetermined boolean part profile is supported by IFC already, instead of T2T/X2T
-                        newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, ExportRemarkType.ERTHasUnknownBooleanPart, partType);
+                        newExt = UpdateValidExtension(newExt, FileExtension.FEIFC, ExportRemarkType.ERTHasUnknownBooleanPart, partType);
                     }
                 }
                 else if (!(BoolEnum.Current is Fitting) && !(BoolEnum.Current is CutPlane))
                 {
                     //Undetermined boolean type is supported by IFC already, instead of T2T/X2T
-                    newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, ExportRemarkType.ERTHasUnknownBoolean, partType);
+                    newExt = UpdateValidExtension(newExt, FileExtension.FEIFC, ExportRemarkType.ERTHasUnknownBoolean, partType);
                 }
             }
-            return newProfile;
+            return newExt;
         }
 
         //Same check as the three-argument one; also walks the booleans, and their booleans, for bent pipes
@@ -731,9 +731,9 @@ namespace TeklaForm
         public FileExtension CheckBooleanParts(Part myPart, FileExtension oriExt, CheckedPartType partType, Part mainPart,
             ref bool Other, ref bool bentOther, ref bool cylOther, ref bool failOther)
         {
-            FileExtension newProfile = CheckBooleanParts(myPart, oriExt, partType);
+            FileExtension newExt = CheckBooleanParts(myPart, oriExt, partType);
             CheckBentPipes(myPart, mainPart, ref Other, ref bentOther, ref cylOther, ref failOther);
-            return newProfile;
+            return newExt;
         }
 
         //Recursion of the bent-pipe walk; a cycle of booleans would not end, as in CheckBooleanParts
@@ -816,7 +816,7 @@ namespace TeklaForm
         private FileExtension CheckBolts(Part myPart, FileExtension oriExt, out string ErrorStr)
         {
             ErrorStr = "";
-            FileExtension newProfile = oriExt;
+            FileExtension newExt = oriExt;
 
             //Loop through all attached bolts
             ModelObjectEnumerator BoltEnum = myPart.GetBolts();
@@ -826,10 +826,10 @@ namespace TeklaForm
                 {
                     BoltGroup bGrp = BoltEnum.Current as BoltGroup;
 
-                    string pPartial = "";
-                    bGrp.GetReportProperty("BOLT_STANDARD", ref pPartial);
+                    string standard = "";
+                    bGrp.GetReportProperty("BOLT_STANDARD", ref standard);
                     // Stud, nut and washer bolt standards are skipped and never affect the result.
-                    if (pPartial == "STUD" || pPartial == "NUT" || pPartial == "WASHER") continue;
+                    if (standard == "STUD" || standard == "NUT" || standard == "WASHER") continue;
 
                     //Get other parts to bolt with
                     ArrayList extraBoltedParts = bGrp.OtherPartsToBolt;
@@ -843,8 +843,8 @@ namespace TeklaForm
                     // Bolted parts are only inspected when the group has slotted holes, rotated
                     // slots or that plain hole type.
                     if (bGrp.Hole1 || bGrp.Hole2 || bGrp.Hole3 || bGrp.Hole4 || bGrp.Hole5 ||
-                        bGrp.RotateSlots != (BoltGroup.BoltRotateSlotsEnum)2 ||
-                        bGrp.PlainHoleType == (BoltGroup.BoltPlainHoleTypeEnum)1)
+                        bGrp.RotateSlots != BoltGroup.BoltRotateSlotsEnum.ROTATE_SLOTS_PARALLEL ||
+                        bGrp.PlainHoleType == BoltGroup.BoltPlainHoleTypeEnum.BOLT_PLAINHOLE_BLIND)
                     {
                         foreach (Part boltedPart in extraBoltedParts)
                         {
@@ -856,7 +856,7 @@ namespace TeklaForm
                                 (boltedCS.AxisX != mainCS.AxisX) ||
                                 (boltedCS.AxisY != mainCS.AxisY))
                             {
-                                newProfile = CheckPart(boltedPart, newProfile, CheckedPartType.CPTBoltedPart);
+                                newExt = CheckPart(boltedPart, newExt, CheckedPartType.CPTBoltedPart);
                             }
                         }
                     }
@@ -865,14 +865,14 @@ namespace TeklaForm
                 }
             }
 
-            return newProfile;
+            return newExt;
         }
 
         //Check whether part is valid, will call other functions
         //Update error strings at the same time
         public FileExtension CheckPart(Part myPart, FileExtension oriExt, CheckedPartType partType)
         {
-            FileExtension newProfile = oriExt;
+            FileExtension newExt = oriExt;
 
             // Secondary parts can only push the result down to IFC or X2T. Only a problem in the
             // main part can remove every format.
@@ -881,14 +881,14 @@ namespace TeklaForm
 
             //Checks for contour plate
             if (partType == CheckedPartType.CPTMainPart && myPart is ContourPlate && ExportFileFormat == FileFormat.Tekla2TubesT) //Only main part can be contour plate
-                newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTContourPlate, partType);
+                newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTContourPlate, partType);
 
             //Checks for beam types
             if (myPart is Beam)
             {
                 //Checks for curved part
                 if (IsCurvedBeam(myPart as Beam))
-                    newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTCurvedBeam, partType);
+                    newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTCurvedBeam, partType);
             }
             else if (myPart is ContourPlate)
             {
@@ -896,19 +896,19 @@ namespace TeklaForm
             else if (myPart is PolyBeam)
             {
                 if (!IsPolyBeamStraight(myPart as PolyBeam))
-                    newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTPolyBeam, partType);
+                    newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTPolyBeam, partType);
             }
             else if (myPart is SpiralBeam)
-                newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTSpiralBeam, partType);
+                newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTSpiralBeam, partType);
             else
-                newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTNotBeam, partType);
+                newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTNotBeam, partType);
 
 
             //Checks for warping
-            if (IsWarpedPart(myPart)) newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTWarpedBeam, partType);
+            if (IsWarpedPart(myPart)) newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTWarpedBeam, partType);
 
             //Checks for cambering
-            if (HasCambering(myPart)) newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTCamberingBeam, partType);
+            if (HasCambering(myPart)) newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTCamberingBeam, partType);
 
             //Checks for valid profiles
             string ErrorStr;
@@ -919,9 +919,9 @@ namespace TeklaForm
                 // A main part whose profile is in the IFC list is capped at IFC instead of FENone.
                 // Its ProfileInfo comes from the earlier format-specific check.
                 if (partType == CheckedPartType.CPTMainPart && IsValidProfile(myPart, ValidIFCProfileList, out dummy))
-                    newProfile = UpdateValidExtension(newProfile, FileExtension.FEIFC, ExportRemarkType.ERTUnrecognizedProfile, partType);
+                    newExt = UpdateValidExtension(newExt, FileExtension.FEIFC, ExportRemarkType.ERTUnrecognizedProfile, partType);
                 else
-                    newProfile = UpdateValidExtension(newProfile, maxExtension, ExportRemarkType.ERTUnrecognizedProfile, partType);
+                    newExt = UpdateValidExtension(newExt, maxExtension, ExportRemarkType.ERTUnrecognizedProfile, partType);
 
                 // Only the last unrecognized profile is kept for each part type. This is the text
                 // shown in the remark.
@@ -932,7 +932,7 @@ namespace TeklaForm
             }
 
             //Checks for booleans
-            return CheckBooleanParts(myPart, newProfile, partType);
+            return CheckBooleanParts(myPart, newExt, partType);
         }
 
         //Find invalid rect/circular tubes

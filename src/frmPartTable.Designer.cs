@@ -19,7 +19,7 @@ namespace TeklaForm
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             this.dgvPartFilter = new System.Windows.Forms.DataGridView();
             this.contextMenuStripGrid = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.CopyoolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.CopyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.PasteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DeleteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.AllSelectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -62,20 +62,20 @@ namespace TeklaForm
             // contextMenuStripGrid
             // 
             this.contextMenuStripGrid.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.CopyoolStripMenuItem,
+            this.CopyToolStripMenuItem,
             this.PasteToolStripMenuItem,
             this.DeleteToolStripMenuItem,
             this.AllSelectToolStripMenuItem});
             this.contextMenuStripGrid.Name = "contextMenuStrip1";
             this.contextMenuStripGrid.Size = new System.Drawing.Size(101, 92);
             // 
-            // CopyoolStripMenuItem
+            // CopyToolStripMenuItem
             // 
-            this.CopyoolStripMenuItem.Font = new System.Drawing.Font("Microsoft YaHei", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.CopyoolStripMenuItem.Name = "CopyoolStripMenuItem";
-            this.CopyoolStripMenuItem.Size = new System.Drawing.Size(100, 22);
-            this.CopyoolStripMenuItem.Text = "复制";
-            this.CopyoolStripMenuItem.Click += new System.EventHandler(this.CopyToolStripMenuItem_Click);
+            this.CopyToolStripMenuItem.Font = new System.Drawing.Font("Microsoft YaHei", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.CopyToolStripMenuItem.Name = "CopyToolStripMenuItem";
+            this.CopyToolStripMenuItem.Size = new System.Drawing.Size(100, 22);
+            this.CopyToolStripMenuItem.Text = "复制";
+            this.CopyToolStripMenuItem.Click += new System.EventHandler(this.CopyToolStripMenuItem_Click);
             // 
             // PasteToolStripMenuItem
             // 
@@ -197,7 +197,7 @@ namespace TeklaForm
         private System.Windows.Forms.GroupBox grpFilterSetting;
         private System.Data.DataSet dataSetPart;
         private System.Windows.Forms.ContextMenuStrip contextMenuStripGrid;
-        private System.Windows.Forms.ToolStripMenuItem CopyoolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem CopyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem PasteToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DeleteToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem AllSelectToolStripMenuItem;

@@ -23,14 +23,14 @@ namespace TeklaForm
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            var cypxml = Owner as frmBriteroWizard;
-            var partExcel = cypxml.GetPartExcel();
+            var mainForm = Owner as frmBriteroWizard;
+            var partExcel = mainForm.GetPartExcel();
             // The combo box item order must match the PartInfoType values, because the selected
             // index is cast straight to the enum.
             partExcel.Type = (PartInfoType)cbFilter.SelectedIndex;
             // The table passed out is the live DataTable of this form's DataSet.
             partExcel.PartTable = EnabledDataTable();
-            if (cypxml.GetFormat() == FileFormat.Tekla2TubesT)
+            if (mainForm.GetFormat() == FileFormat.Tekla2TubesT)
             {
                 // The chosen rule is stored separately for the TubesT format and for the other
                 // format, and saved at once.
@@ -59,7 +59,7 @@ namespace TeklaForm
                 cbFilter.Items[1] = "Assembly number + Number";
                 cbFilter.Items[2] = "Assembly number + Part number + Number";
 
-                CopyoolStripMenuItem.Text = "Copy";
+                CopyToolStripMenuItem.Text = "Copy";
                 PasteToolStripMenuItem.Text = "Paste";
                 DeleteToolStripMenuItem.Text = "Delete";
                 AllSelectToolStripMenuItem.Text = "Select All";
@@ -70,12 +70,7 @@ namespace TeklaForm
                 cbFilter.Items[1] = "构件编号+数量";
                 cbFilter.Items[2] = "构件编号+零件编号+数量";
 
-                CopyoolStripMenuItem.Text = "Copy";
-                PasteToolStripMenuItem.Text = "Paste";
-                DeleteToolStripMenuItem.Text = "Delete";
-                AllSelectToolStripMenuItem.Text = "Select All";
-
-                CopyoolStripMenuItem.Text = "复制";
+                CopyToolStripMenuItem.Text = "复制";
                 PasteToolStripMenuItem.Text = "粘贴";
                 DeleteToolStripMenuItem.Text = "删除";
                 AllSelectToolStripMenuItem.Text = "全选";
@@ -283,18 +278,18 @@ namespace TeklaForm
             GetCellsRange(dgvPartFilter.SelectedCells, out rowStart, out rowEnd, out columnStart, out columnEnd);
 
             var width = 1;
-            var temp = 0;
+            var pos = 0;
             // Counts columns in the first pasted line: tabs plus one. For example, "A1\tP2\t3\r\n"
             // gives width 3. The loop also stops at the last character when the text has no line
             // feed.
-            for (; txt.Substring(temp, 1) != "\n"; temp++)
+            for (; txt.Substring(pos, 1) != "\n"; pos++)
             {
-                if (txt.Substring(temp, 1) == "\t")
+                if (txt.Substring(pos, 1) == "\t")
                 {
                     width++;
                 }
 
-                if (temp == txt.Length - 1)
+                if (pos == txt.Length - 1)
                 {
                     break;
                 }
@@ -307,8 +302,8 @@ namespace TeklaForm
                 MessageBox.Show(this, LocaleStrs.SIgnoreDataOutOfRange, LocaleStrs.SHint);
             }
 
-            var index0 = rowStart;
-            var index1 = columnStart;
+            var rowIndex = rowStart;
+            var columnIndex = columnStart;
 
             var dt = EnabledDataTable();
             // The grid shows the table's rows in the order of its view, which a click on a column
@@ -328,36 +323,36 @@ namespace TeklaForm
             // at the top-left of the selected rectangle.
             for (var i = 0; i < txt.Length; i++)
             {
-                var temper = txt.Substring(i, 1);
-                if (temper == "\t")
+                var character = txt.Substring(i, 1);
+                if (character == "\t")
                 {
-                    AddStringToDataTable(ref dt, rows, str, index0, index1);
-                    index1++;
+                    AddStringToDataTable(ref dt, rows, str, rowIndex, columnIndex);
+                    columnIndex++;
                     str = string.Empty;
                 }
-                else if (temper == "\r")
+                else if (character == "\r")
                 {
                     // A lone "\r" that is not followed by "\n" is skipped, not kept as text, so
                     // only CRLF or LF ends a row.
                     if (i + 1 < txt.Length && txt.Substring(i + 1, 1) == "\n")
                     {
                         i++;
-                        AddStringToDataTable(ref dt, rows, str, index0, index1);
-                        index0++;
-                        index1 = columnStart;
+                        AddStringToDataTable(ref dt, rows, str, rowIndex, columnIndex);
+                        rowIndex++;
+                        columnIndex = columnStart;
                         str = string.Empty;
                     }
                 }
-                else if (temper == "\n")
+                else if (character == "\n")
                 {
-                    AddStringToDataTable(ref dt, rows, str, index0, index1);
-                    index0++;
-                    index1 = columnStart;
+                    AddStringToDataTable(ref dt, rows, str, rowIndex, columnIndex);
+                    rowIndex++;
+                    columnIndex = columnStart;
                     str = string.Empty;
                 }
                 else
                 {
-                    str += temper;
+                    str += character;
                 }
             }
 
@@ -365,7 +360,7 @@ namespace TeklaForm
             // newline, str is already empty and nothing is added.
             if (!string.IsNullOrEmpty(str))
             {
-                AddStringToDataTable(ref dt, rows, str, index0, index1);
+                AddStringToDataTable(ref dt, rows, str, rowIndex, columnIndex);
             }
 
             // No cell is current after a paste. The rebinding above can leave the grid's new-row

@@ -68,8 +68,8 @@ namespace TeklaForm
             // location.
             foreach (Part part in partDict.Keys)
             {
-                NamingTool rename = new NamingTool(true, true, true, textBox1.Text);
-                string name = rename.GetFileName(part, weldsDictionary, ext, out KeyValuePair<string, string> keyName);
+                NamingTool namingTool = new NamingTool(true, true, true, textBox1.Text);
+                string name = namingTool.GetFileName(part, weldsDictionary, ext, out KeyValuePair<string, string> keyName);
                 // A non-empty keyName means an earlier entry was renamed from Key to Value. Both
                 // fileDict and checkPartDic are re-keyed so they stay in step with the new name
                 // before the current name is added.
@@ -83,9 +83,9 @@ namespace TeklaForm
                     }
                     if (checkPartDic.ContainsKey(keyName.Key))
                     {
-                        Part label = checkPartDic[keyName.Key];
+                        Part checkPart = checkPartDic[keyName.Key];
                         checkPartDic.Remove(keyName.Key);
-                        checkPartDic.Add(keyName.Value, label);
+                        checkPartDic.Add(keyName.Value, checkPart);
                     }
                 }
                 // Every part is recorded under its name, so parts that share a name only raise
@@ -105,7 +105,7 @@ namespace TeklaForm
             foreach (string name in checkPartDic.Keys)
             {
                 TeklaConvert convert = new TeklaConvert(true, true, true, textBox1.Text, FileFormat.Tekla2TubesT);
-                FileExtension exportSucceed = convert.GetFile(checkPartDic[name], name, fileDict.FileDict[name].Count, ext, out string failReason);
+                convert.GetFile(checkPartDic[name], name, fileDict.FileDict[name].Count, ext, out string failReason);
                 // A conversion failure reason is appended to any existing description with ';'.
                 // With no failure, the existing description is kept unchanged.
                 if (failReason != "")
@@ -215,7 +215,7 @@ namespace TeklaForm
             ExtensionSorter sorter = new ExtensionSorter(FileFormat.Tekla2TubesT);
             bool Other, bentOther, cylOther, failOther;
             Other = bentOther = cylOther = failOther = false;
-            Dictionary<Part, string> justSpecificBent = new Dictionary<Part, string>();
+            Dictionary<Part, string> containNormalBent = new Dictionary<Part, string>();
             foreach (Part part in x2tParts.Keys)
             {
                 Other = bentOther = cylOther = failOther = false;
@@ -225,12 +225,12 @@ namespace TeklaForm
                 // special-position case also occurs.
                 if (cylOther)
                 {
-                    justSpecificBent.Add(part, x2tParts[part]);
+                    containNormalBent.Add(part, x2tParts[part]);
                 }
             }
             ExportFileDict exportDict = new ExportFileDict();
             exportDict.AddTitleStr(LocaleStrs.SExportX2T);
-            ExportParts(justSpecificBent, exportDict, FileExtension.FEX2T);
+            ExportParts(containNormalBent, exportDict, FileExtension.FEX2T);
         }
         //仅导出特殊位置弯管
         private void btnOnlySpecialBent_Click(object sender, EventArgs e)
@@ -278,7 +278,7 @@ namespace TeklaForm
             ExtensionSorter sorter = new ExtensionSorter(FileFormat.Tekla2TubesT);
             bool Other, bentOther, cylOther, failOther;
             Other = bentOther = cylOther = failOther = false;
-            Dictionary<Part, string> justSpecificBent = new Dictionary<Part, string>();
+            Dictionary<Part, string> containSpecificBent = new Dictionary<Part, string>();
             foreach (Part part in x2tParts.Keys)
             {
                 Other = bentOther = cylOther = failOther = false;
@@ -288,13 +288,13 @@ namespace TeklaForm
                 // general one.
                 if (bentOther)
                 {
-                    justSpecificBent.Add(part, x2tParts[part]);
+                    containSpecificBent.Add(part, x2tParts[part]);
                 }
             }
             //导出特殊位置弯管
             ExportFileDict exportDict = new ExportFileDict();
             exportDict.AddTitleStr(LocaleStrs.SExportX2T);
-            ExportParts(justSpecificBent, exportDict, FileExtension.FEX2T);
+            ExportParts(containSpecificBent, exportDict, FileExtension.FEX2T);
         }
         //包含弯管
         private void btnContainBent_Click(object sender, EventArgs e)
@@ -310,7 +310,7 @@ namespace TeklaForm
             ExtensionSorter sorter = new ExtensionSorter(FileFormat.Tekla2TubesT);
             bool Other, bentOther, cylOther, failOther;
             Other = bentOther = cylOther = failOther = false;
-            Dictionary<Part, string> justSpecificBent = new Dictionary<Part, string>();
+            Dictionary<Part, string> containBent = new Dictionary<Part, string>();
             foreach (Part part in x2tParts.Keys)
             {
                 Other = bentOther = cylOther = failOther = false;
@@ -319,13 +319,13 @@ namespace TeklaForm
                 // Keeps parts for which CheckBooleanParts set Other.
                 if (Other)
                 {
-                    justSpecificBent.Add(part, x2tParts[part]);
+                    containBent.Add(part, x2tParts[part]);
                 }
             }
             //导出弯管
             ExportFileDict exportDict = new ExportFileDict();
             exportDict.AddTitleStr(LocaleStrs.SExportX2T);
-            ExportParts(justSpecificBent, exportDict, FileExtension.FEX2T);
+            ExportParts(containBent, exportDict, FileExtension.FEX2T);
         }
         //包含支管造型
         private void btnContainSub_Click(object sender, EventArgs e)
@@ -341,7 +341,7 @@ namespace TeklaForm
             ExtensionSorter sorter = new ExtensionSorter(FileFormat.Tekla2TubesT);
             bool Other, bentOther, cylOther, failOther;
             Other = bentOther = cylOther = failOther = false;
-            Dictionary<Part, string> justSpecificBent = new Dictionary<Part, string>();
+            Dictionary<Part, string> containSub = new Dictionary<Part, string>();
             foreach (Part part in x2tParts.Keys)
             {
                 Other = bentOther = cylOther = failOther = false;
@@ -351,13 +351,13 @@ namespace TeklaForm
                 // branch-pipe shapes.
                 if (failOther)
                 {
-                    justSpecificBent.Add(part, x2tParts[part]);
+                    containSub.Add(part, x2tParts[part]);
                 }
             }
             //导出支管造型
             ExportFileDict exportDict = new ExportFileDict();
             exportDict.AddTitleStr(LocaleStrs.SExportX2T);
-            ExportParts(justSpecificBent, exportDict, FileExtension.FEX2T);
+            ExportParts(containSub, exportDict, FileExtension.FEX2T);
         }
 
         private void button1_Click(object sender, EventArgs e)

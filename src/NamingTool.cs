@@ -162,10 +162,10 @@ namespace TeklaForm
 
         private bool IsPartOnlyInAssembly(Part myPart)
         {
-            Assembly ass = myPart.GetAssembly();
+            Assembly assembly = myPart.GetAssembly();
             string myPartPos = string.Empty;
             myPart.GetReportProperty("PART_POS", ref myPartPos);
-            ArrayList list = ass.GetSecondaries();
+            ArrayList list = assembly.GetSecondaries();
             int countNum = 0;
             foreach (Part part in list)
             {
@@ -176,9 +176,9 @@ namespace TeklaForm
                     countNum++;
                 }
             }
-            if (ass.GetMainPart() is Part)
+            if (assembly.GetMainPart() is Part)
             {
-                Part mainPart= ass.GetMainPart() as Part;
+                Part mainPart= assembly.GetMainPart() as Part;
                 string partPos = string.Empty;
                 mainPart.GetReportProperty("PART_POS", ref partPos);
                 if (partPos.CompareTo(myPartPos) == 0)
@@ -205,16 +205,16 @@ namespace TeklaForm
             }
             foreach (SimpleWeld sw in lswB)
             {
-                bool myflag = false;
+                bool found = false;
                 foreach (SimpleWeld swA in lswA)
                 {
                     if (sw.IsEqual(swA, tolerance))
                     {
-                        myflag = true;
+                        found = true;
                         break;
                     }
                 }
-                if (!myflag)
+                if (!found)
                 {
                     return false;
                 }
@@ -235,18 +235,18 @@ namespace TeklaForm
                 return GetFileNameWithoutSerialNumber(myPart);
             }
 
-            ModelObjectEnumerator partWelds_ = myPart.GetWelds();
+            ModelObjectEnumerator welds = myPart.GetWelds();
             SimpleWeld singleWeld;
             List<SimpleWeld> sws = new List<SimpleWeld>();
             string mainOrSecondaryPartPos = "";
             BaseWeld bw;
             CoordinateSystem cs;
-            while (partWelds_.MoveNext())
+            while (welds.MoveNext())
             {
-                bw = partWelds_.Current as BaseWeld;
+                bw = welds.Current as BaseWeld;
                 if (bw.MainObject is Part)
                 {
-                    ((bw.MainObject as Part)).GetReportProperty("PART_POS", ref mainOrSecondaryPartPos);
+                    (bw.MainObject as Part).GetReportProperty("PART_POS", ref mainOrSecondaryPartPos);
                     singleWeld.MainPart = mainOrSecondaryPartPos;
                 }
                 else
@@ -255,7 +255,7 @@ namespace TeklaForm
                 }
                 if (bw.SecondaryObject is Part)
                 {
-                    ((bw.SecondaryObject as Part)).GetReportProperty("PART_POS", ref mainOrSecondaryPartPos);
+                    (bw.SecondaryObject as Part).GetReportProperty("PART_POS", ref mainOrSecondaryPartPos);
                     singleWeld.SecondaryPart = mainOrSecondaryPartPos;
                 }
                 else

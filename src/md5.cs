@@ -12,14 +12,13 @@ namespace TeklaForm
         /// <returns></returns> 
         public static string encrypt(string str)
         {
-            string ret = str;
-            string cl = "";
-            byte[] s = MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(ret));
-            for (int i = 0; i < s.Length; i++)
+            string hex = "";
+            byte[] hash = MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
+            for (int i = 0; i < hash.Length; i++)
             {
-                cl += s[i].ToString("X2");
+                hex += hash[i].ToString("X2");
             }
-            return cl;
+            return hex;
         }
     }
 }
